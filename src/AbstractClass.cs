@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Platform bridge to native screens. Method names must match the Android-side methods that
+/// AndroidInterface forwards to.
+/// </summary>
+public
+abstract class AbstractClass
+{
+
+    public abstract void OpenUserList(string show);
+
+    public abstract void OpenChatRoom(string show);
+
+    /// <summary>
+    /// Implementations should keep the "1" default, since the caller's declared type decides which
+    /// default is used.
+    /// </summary>
+    public abstract void ThumbUp(string num = "1");
+
+    public abstract void OpenShare(string show);
+
+    public abstract void OpenButton(string Show);
+
+    public abstract void Finish(string data);
+
+    public abstract void GetUserData(string data);
+
+    public abstract void OpenPhotoFrameList(string data);
+
+    public abstract void OpenPictureList(string data);
+
+    public abstract void OpenMessage(string show);
+
+    public abstract void IsSaveData(string show);
+
+    public abstract void OpenArtInfo(string show);
+
+    public abstract void OpenMall(string artworkid);
+
+    public abstract void GoToExpo(string name);
+
+    public abstract void SaveOk(string str);
+
+    public abstract void SaveFailure(string str);
+
+}

@@ -1,0 +1,126 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class POtherMove : MonoBehaviour {
+
+    private Vector3 tPosition;
+
+    private Vector3 tRotation;
+
+    private Dictionary<string, object> others = new Dictionary<string, object>();
+
+    private string PersonPosition = string.Empty;
+
+    private List<object> o = new List<object>();
+
+	void Update () {
+		
+	    }
+
+	/// <summary>
+	/// Applies the latest server snapshot in PPlayerInfo.other. Each entry's "position" is
+	/// comma-separated: x, y, z, rotX, rotY, rotZ, sex, outfit, "ok", name, end.
+	/// </summary>
+	public void Ha(){
+
+		others = ToolFile.JsonDeserializeDics (PPlayerInfo.other);
+		
+    
+			if (others.ContainsKey ("object"))
+				o = ToolFile.JsonDeserializeList (ToolFile.JsonSerialize (others ["object"]));
+
+
+
+			for (int i = 0; i < o.Count; i++) {
+
+
+
+				Dictionary<string,object> a = new Dictionary<string, object> ();
+
+				a = ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (o [i]));
+
+				PersonPosition = a ["position"].ToString ();
+
+
+			Debug.Log (PersonPosition);
+
+
+				// Entries without commas are skipped entirely.
+				if (PersonPosition.IndexOf (",") != -1) {
+					tPosition = new Vector3 (float.Parse (PersonPosition.Split (new char[]{ ',' }) [0].ToString ()), float.Parse (PersonPosition.Split (new char[]{ ',' }) [1].ToString ()), float.Parse (PersonPosition.Split (new char[]{ ',' }) [2].ToString ()));
+					tRotation = new Vector3 (0, float.Parse (PersonPosition.Split (new char[]{ ',' }) [4].ToString ()), 0);
+
+					// Remote avatars are looked up by GameObject name, which is the
+					// JSON-serialized userId. Renaming the spawned object breaks the lookup.
+					if (GameObject.Find (ToolFile.JsonSerialize (a ["userId"])) == null) {
+
+
+				
+						GameObject other;
+
+						if (PersonPosition.Split (new char[]{ ',' }) [6].ToString () == "m" || PersonPosition.Split (new char[]{ ',' }) [6].ToString () == string.Empty) {
+
+						Debug.Log (PersonPosition.Split (new char[]{ ',' }) [7].ToString ());
+						other =
+							Instantiate (Resources.Load ("PMan"), tPosition, transform.rotation) as GameObject;
+						// When field 7 reads as "ok\"", the outfit is not applied.
+						if (PersonPosition.Split (new char[]{ ',' }) [7].ToString () != "ok\"") {
+
+							other.transform.GetChild (1).GetComponent<OManClose> ().ChangeClose (int.Parse (PersonPosition.Split (new char[]{ ',' }) [7].ToString ()));
+
+						}
+					} else {
+						other =
+							Instantiate (Resources.Load ("PWoman"), tPosition, transform.rotation) as GameObject;
+						if (PersonPosition.Split (new char[]{ ',' }) [7].ToString () != "ok\"") {
+
+							other.transform.GetChild (1).GetComponent<OWomanClose> ().ChangeClose (int.Parse (PersonPosition.Split (new char[]{ ',' }) [7].ToString ()));
+
+						}
+
+					}
+
+					other.name = ToolFile.JsonSerialize (a ["userId"]);
+
+					other.transform.eulerAngles = tRotation;
+					other.transform.position = tPosition;
+					other.GetComponent<OtherUser> ().userID = long.Parse (ToolFile.JsonSerialize (a ["userId"]));
+
+
+
+						if (PersonPosition.Split (new char[]{ ',' }).Length >= 10) {
+						if (PersonPosition.Split (new char[]{ ',' }) [9].ToString ().Contains ("\\u")) {
+							other.GetComponent<OtherUser> ().name = ToolFile.UniconToString (PersonPosition.Split (new char[]{ ',' }) [9].ToString ());
+						} else {
+							other.GetComponent<OtherUser> ().name = PersonPosition.Split (new char[]{ ',' }) [9].ToString ();
+						}
+
+					}
+
+				} else {
+
+					// Every existing avatar gets des() on each update, before any move decision.
+					GameObject.Find (ToolFile.JsonSerialize (a ["userId"])).GetComponent<OPlayerMove> ().des ();
+
+
+
+					// A gap of more than 20 units uses Moving(), 0.5 to 20 uses PlayerMove(), and
+					// below 0.5 it does not move.
+					if (Vector3.Distance (GameObject.Find (ToolFile.JsonSerialize (a ["userId"])).transform.position, tPosition) > 20) {
+						GameObject.Find (ToolFile.JsonSerialize (a ["userId"])).GetComponent<OPlayerMove> ().target = tPosition;
+						GameObject.Find (ToolFile.JsonSerialize (a ["userId"])).GetComponent<OPlayerMove> ().Moving ();
+					} else if (Vector3.Distance (GameObject.Find (ToolFile.JsonSerialize (a ["userId"])).transform.position, tPosition) > 0.5f) {
+
+						GameObject.Find (ToolFile.JsonSerialize (a ["userId"])).GetComponent<OPlayerMove> ().target = tPosition;
+						GameObject.Find (ToolFile.JsonSerialize (a ["userId"])).GetComponent<OPlayerMove> ().PlayerMove ();
+					}
+
+					}
+
+
+			}
+		}
+
+	}
+}

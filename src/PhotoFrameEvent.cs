@@ -1,0 +1,163 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using VRStandardAssets.Utils;
+public class PhotoFrameEvent : MonoBehaviour
+{
+    private DataClass _dataClass;
+    private string[] data;
+    private Vector3 picScale;
+    private GameObject g;
+
+
+    List<object> picListData = new List<object>();
+    /// <summary>
+    /// The input is split on '|': [0] names the bundle folder, [1] is the frame key, and [2] is the
+    /// artwork type used for a single replacement.
+    /// </summary>
+    public void ChangePhotoFrame(string name)
+    {
+        data = name.Split('|');
+        if (_dataClass == null) {
+            _dataClass = DataClass.Initialize();
+        }
+        _dataClass.IsChangePhoto = true;
+        // The check uses the frame key, but the download uses the folder name.
+        if (!_dataClass.PhotoFrame.ContainsKey(data[1])) {
+            StartCoroutine(loadPhotoFrame(data[0]));
+        }
+        else {
+            ChangeAllPhotoFrame(data[1]);
+        }
+    }
+    private IEnumerator loadPhotoFrame(string name)
+    {
+        // The frame and its "_Angle" variant are cached under the key and key + "_Angle"; both
+        // must be stored before frames are applied.
+        WWW www = new WWW(UrlPath.PhotoFrameUrl + "/" + name + "/" + name + ".assetbundle");
+        yield return www;
+        _dataClass.PhotoFrame.Add(data[1], www.assetBundle.mainAsset);
+
+        www = new WWW(UrlPath.PhotoFrameUrl + "/" + name + "/" + name + "_Angle.assetbundle");
+        yield return www;
+        _dataClass.PhotoFrame.Add(data[1] + "_Angle", www.assetBundle.mainAsset);
+        ChangeAllPhotoFrame(data[1]);
+    }
+
+    private void ChangeAllPhotoFrame(string name)
+    {
+        GameObject Canvas = GameObject.Find("Canvas");
+        Debug.Log(Canvas.GetComponent<ButtonEvent>().PicMenu.activeSelf);
+        //判断是单张替换 还是加载
+        if (Canvas.GetComponent<ButtonEvent>().PicMenu.activeSelf) {
+            _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name] = data[1];
+            loadHuaBan(_dataClass.PresentHuaBan.transform, _dataClass.PictureData[_dataClass.PresentHuaBan.name], name, _dataClass.PresentHuaBan.name, data[2]);
+            // The old object is destroyed after its transform has been copied into the new one.
+            Destroy(_dataClass.PresentHuaBan.gameObject);
+            _dataClass.PresentHuaBan = null;
+        }
+        else
+        {
+            loadHuaban(GameObject.Find("TemporaryPicture").transform, name);
+        }
+    }
+    private void loadHuaban(Transform truantgParent, string name)
+    {
+        GameObject picture = GameObject.Find("Picture");
+        GameObject g ;
+        GameObject temporaryPictrueFather = GameObject.Find("TemporaryPicture");
+        // Moves every child of Picture to TemporaryPicture; index 0 is always taken because
+        // reparenting removes it from Picture.
+        if (picture.transform.childCount > 0)
+        {
+            int dexStatus = 0;
+            while (dexStatus == 0)
+            {
+                if (picture.transform.childCount > 0)
+                {
+                    picture.transform.GetChild(dexStatus).transform.parent = temporaryPictrueFather.transform;
+                }
+                else
+                {
+                    dexStatus = 1;
+                }
+            }
+        }
+        if (temporaryPictrueFather.transform.childCount > 0)
+        {
+            
+            // Child i is assumed to match PicList[i] and PicStateList[i]; slots with no artwork
+            // are left unframed.
+            for (int i = 0; i < temporaryPictrueFather.transform.childCount; i++)
+            {
+                Debug.Log(i < _dataClass.PicList.Count && _dataClass.PicList[i].IndexOf("null") < 0);
+                if (i < _dataClass.PicList.Count && _dataClass.PicList[i].IndexOf("null") < 0)
+                {
+                    loadHuaBan(temporaryPictrueFather.transform.GetChild(i), _dataClass.PictureData[temporaryPictrueFather.transform.GetChild(i).name], name, temporaryPictrueFather.transform.GetChild(i).name, _dataClass.PicStateList[i]);
+                    _dataClass.TemporaryPhotoFrameData[_dataClass.PicList[i]] = data[1];
+                    
+                }
+                else
+                {
+                    
+                    // Appends to PicList while the loop is running, which lengthens PicList.
+                    _dataClass.PicList.Add(null);
+                }
+            }
+        }
+        //删除临时父物体下的所有子物体
+        if (temporaryPictrueFather.transform.childCount > 0)
+        {
+            // Destroys in reverse so indexes stay valid; Destroy is deferred to the end of the
+            // frame.
+            for (int i = temporaryPictrueFather.transform.childCount - 1; i >= 0; i--)
+            {
+                Destroy(temporaryPictrueFather.transform.GetChild(i).gameObject);
+            }
+        }
+
+
+        Debug.Log("替换画作成功！");
+    }
+
+    private void loadHuaBan(Transform child, Texture texture, string frameId, string artworkid,string type)
+    {
+        GameObject picture = GameObject.Find("Picture");
+        //判断生成的是视频画还是图片画
+        if (type.Equals("video"))
+        {
+            // The video prefab takes the file name from the old object's first child.
+            g = Instantiate(Resources.Load("videohuaban", typeof(GameObject))) as GameObject;
+            g.transform.GetChild (0).GetComponent<MediaPlayerCtrl>().m_strFileName =  child.transform.GetChild(0).GetComponent<MediaPlayerCtrl>().m_strFileName;
+        }
+        else
+        {
+            g = Instantiate(Resources.Load("huaban", typeof(GameObject))) as GameObject;
+        }
+        g.name = artworkid;
+        g.transform.GetChild(0).GetComponent<Renderer>().material.SetTexture("_MainTex", texture);
+        g.AddComponent<CloserView>();
+        g.transform.parent = GameObject.Find("Picture").transform;
+        LoadPhotoFrame.Father = g.transform.GetChild(0).gameObject;
+        InitInterface init = GameObject.Find("Initialize").GetComponent<InitInterface>();
+        // The long side is scaled to 1.3 and the short side by aspect; 1920x1080 gives z =
+        // 1080*(1300/1920)/1000 ≈ 0.731.
+        if (texture.width >= texture.height)
+        {
+            picScale = new Vector3(1f, 1.3f, (texture.height * (1300f / texture.width) / 1000));
+        }
+        else
+        {
+            picScale = new Vector3(1f, (texture.width * (1300f / texture.height) / 1000), 1.3f);
+        }
+        g.transform.GetChild(0).transform.localScale = picScale;
+        // photoFrameData is called after LoadPhotoFrame.Father is set, so the frame attaches to
+        // this artwork.
+        init.eventHandler.EventTable["photoFrameData"](frameId);
+
+        g.transform.eulerAngles = child.transform.eulerAngles;
+        g.transform.position = child.transform.position;
+        init.eventHandler.EventTable["PicMenuClose"]("测试");
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class SayHello : MonoBehaviour {
+
+    /// <summary>
+    /// While true, further taps are ignored. It clears after the timer runs out or the target walks
+    /// more than 10 units away.
+    /// </summary>
+    public static bool isTure;
+
+    public static long iD;
+
+    private GameObject tar;
+
+    private float t = 4.0f;
+
+	// Use this for initialization
+	void Start () {
+        isTure = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        t -= Time.deltaTime;
+
+        if(t <= 0)
+        {
+            isTure = false;
+
+        }
+        // A tap is accepted only while the UIHello prompt is counting (myTime < 10) and no
+        // greeting is pending.
+        if(UIHello.myTime < 10 && Input.GetMouseButtonUp(0)&&!isTure)
+        {
+            RaycastHit hit;
+
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+
+            if(Physics.Raycast(ray,out hit) && hit.collider.tag == "OtherPlayer")
+            {
+                isTure = true;
+                // Resets the lockout to 6 seconds. Before the first tap it starts at 4.
+                t = 6.0f;
+
+                iD = hit.collider.gameObject.GetComponent<OtherUser>().userID;
+
+                tar = hit.collider.gameObject;
+                GetComponent<HelloAnimation>().He();
+            }
+        }
+
+
+		// Walking out of range releases the lock early, but tar is kept, so this check runs every
+		// frame.
+		if( tar != null && Vector3.Distance(tar.transform.position , GameObject.FindGameObjectWithTag("Player").transform.position) > 10){
+        
+			isTure = false;
+
+		}
+	}
+}
