@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shared edit flags and layout JSON strings. The instance is static, so it survives scene loads
 /// such as the switch to NullScenes.
 /// </summary>
-public class DataClass
+public partial class DataClass
 {
 
 
@@ -32,7 +32,7 @@ public class DataClass
 
 
 
-	private bool isMenuOpen;
+	private bool isMenuOpen = true;
 	//返回目录是否是开启的，默认值为false，打开为true，收回菜单栏为true，保存后为FALSE
 	public bool IsMenuOpen {
 		get { return isMenuOpen; }
@@ -48,7 +48,7 @@ public class DataClass
 	}
 	
 	
-	private bool isEditor;
+	private bool isEditor = true;
 	//是否在编辑状态下从返回服务器返回
 	public bool IsEditor {
 		get { return isEditor; }
@@ -134,16 +134,4 @@ public class DataClass
 		set { strPhotoJson = value; }
 	}
 
-	private static DataClass data = null;
-	/// <summary>
-	/// Created on the first call. Every caller then shares the same instance.
-	/// </summary>
-	public static DataClass Initialize ()
-	{
-		if (data == null) {
-			data = new DataClass ();
-		}
-		
-		return data;
-	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Shared state for the whole hall, kept in one lazily created instance that lives for the whole
 /// process.
 /// </summary>
-public class DataClass {
+public partial class DataClass {
 
 
 
@@ -102,23 +102,11 @@ public class DataClass {
 
     public bool IsChangeTexture;
 
-    public bool IsEditor = true;
-
     public bool IsMy = true;
-
-    public bool IsMenuOpen = true;
 
     public string PavilionID;
 
     public bool isEditorFurniture;
-
-    public bool IsChangeFW;
-
-    public bool IsChangeFurn;
-
-    public bool IsChangePhoto;
-
-    public bool IsChangePicture;
 
     public List<Rect> rects  = new List<Rect>();
     

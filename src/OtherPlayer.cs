@@ -46,7 +46,7 @@ public class OtherPlayer : MonoBehaviour {
 				tRotation = new Vector3(0,float.Parse(PersonPosition.Split(',')[4].ToString()),0);
 				// A new avatar is spawned only if no object already carries this userId as its
 				// name, and the visitor shares both our line and our expo.
-				if(GameObject.Find(ToolFile.JsonSerialize(dic["userId"])) == null&&ToolFile.JsonSerialize(dic["linenumber"]) == MyTest.myLine
+				if(GameObject.Find(ToolFile.JsonSerialize(dic["userId"])) == null&&ToolFile.JsonSerialize(dic["linenumber"]) == PavTest.myLine
 				   &&ToolFile.JsonSerialize(dic["expoId"]) == ToolFile.JsonSerialize(GameObject.Find("Message").GetComponent<MineInfo>().myExpoID)){
 					Debug.Log(PersonPosition.Split(',')[7].ToString());
 					GameObject person;

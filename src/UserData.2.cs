@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shared user and visit settings as strings from the host. Fields stay null until set.
 /// </summary>
-public class UserData
+public partial class UserData
 {
 	private string userId;
 	private string sex;
@@ -21,7 +21,6 @@ public class UserData
 	private string treeModelName;	//树林名称
 	
 	private int isLog = 1;
-	private static UserData userData = null;//初始化空的单例对象
 
 	/// <summary>
 	/// All three fields are overwritten, so null arguments clear earlier values.
@@ -137,15 +136,4 @@ public class UserData
 		set { treeModelName = value; }
 	}
 
-	/// <summary>
-	/// Returns one instance for the whole run. It is static, so the values survive scene loads.
-	/// </summary>
-	public static UserData Initialize ()
-	{
-		if (userData == null) {
-			userData = new UserData ();
-		}
-
-		return userData;
-	}
 }
