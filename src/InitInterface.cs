@@ -46,6 +46,7 @@ public class InitInterface : MonoBehaviour
         eventHandler.addEventHandler("ChangePhotoFrame", o => GetComponent<PhotoFrameEvent>().ChangePhotoFrame(o.ToString()));
         eventHandler.addEventHandler("PicMenuClose", o => GameObject.Find("Canvas").GetComponent<ButtonEvent>().PicMenuClose(o.ToString()));
         eventHandler.addEventHandler("Savedata", o => GameObject.Find("Canvas").GetComponent<ButtonEvent>().Savedata(o.ToString()));
+        eventHandler.addEventHandler("DataSave", o => GetComponent<DataSave>().SaveData(o.ToString()));
         eventHandler.addEventHandler("OpenUserList", o => abstractClass.OpenUserList(o.ToString()));
         eventHandler.addEventHandler("OpenChatRoom", o => abstractClass.OpenChatRoom(o.ToString()));
         eventHandler.addEventHandler("ThumbUp", o => abstractClass.ThumbUp(o.ToString()));
@@ -78,6 +79,7 @@ public class InitInterface : MonoBehaviour
         }
         else
         {
+            GameObject.Find("Message").GetComponent<MineInfo>().myExpoID = userData.ExpoId;
             GameObject.Find("OnLine").GetComponent<PavTest>().Ha();
             GameObject.Find("OnLine").GetComponent<PlayerInfo>().MyStart();
         }

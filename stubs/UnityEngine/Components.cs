@@ -72,7 +72,7 @@ namespace UnityEngine
         public Vector2 GetTextureScale(string name) => scales.TryGetValue(name, out Vector2 v) ? v : new Vector2(1, 1);
         public void SetTextureOffset(string name, Vector2 offset) { offsets[name] = offset; }
         public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
-        public override string ToString() => "texture=" + (mainTexture == null ? "none" : mainTexture.name) + " color=" + color;
+        public override string ToString() => (mainTexture == null ? "no texture" : mainTexture.name) + (color.r + color.g + color.b + color.a < 4f ? " " + color : "");
     }
 
     public class Renderer : Component

@@ -242,6 +242,7 @@ namespace UnityEngine
         {
             GameObject g = new GameObject(e.GetProperty("name").GetString(), false);
             if (e.TryGetProperty("tag", out JsonElement tag)) g.tag = tag.GetString();
+            if (e.TryGetProperty("active", out JsonElement active)) g.SetActive(active.GetBoolean());
             if (e.TryGetProperty("position", out JsonElement p)) g.transform.localPosition = Vec(p);
             if (e.TryGetProperty("rotation", out JsonElement r)) g.transform.localEulerAngles = Vec(r);
             if (e.TryGetProperty("scale", out JsonElement s)) g.transform.localScale = Vec(s);
