@@ -152,6 +152,8 @@ public static class Scenes
         GameObject canvas = Obj("Canvas", null, typeof(ButtonEvent));
         GameObject panel = Obj("Panel", canvas);
         Obj("PeopleOnLine", panel, typeof(Text), typeof(PeopleOnLine));
+        Obj("FPS", panel, typeof(Text), typeof(SetFPS));
+        Obj("AA", panel, typeof(Text), typeof(SetAA));
         GameObject left = Obj("LeftJoystick", canvas, typeof(EasyJoystick)), right = Obj("RightJoystick", canvas, typeof(EasyJoystick));
         EasyJoystick leftStick = left.GetComponent<EasyJoystick>(), rightStick = right.GetComponent<EasyJoystick>();
         ButtonEvent b = canvas.GetComponent<ButtonEvent>();

@@ -29,6 +29,8 @@ public class ThirdPlayerInfo : MonoBehaviour
 			transform.GetChild(1).GetChild(0).GetComponent<UnityEngine.UI.Text>().text = "更换性别成功，下次切换为女性";
 		}
 		
+		// The announced gender is the one the next avatar switch reads.
+		UserData.Initialize().Sex = x == 1 ? "m" : "f";
 		SixTest.x = 0f;			
 		transform.GetChild(1).gameObject.SetActive(true);
 	}

@@ -20,11 +20,11 @@ public static class Hall
         return output;
     }
 
-    /// <summary>The line that `show` printed for the object.</summary>
+    /// <summary>The first line that `show` printed for the object.</summary>
     public static string Shown(string output, string name) =>
-        output.Split('\n').LastOrDefault(l => l.StartsWith(name + " pos=")) ?? "";
+        output.Split('\n').FirstOrDefault(l => l.StartsWith(name + " pos=")) ?? "";
 
     /// <summary>What the commands after the marker printed.</summary>
     public static string After(string output, string command) =>
-        output.Substring(output.LastIndexOf("> " + command) is int i && i >= 0 ? i : 0);
+        output.Substring(output.IndexOf("> " + command) is int i && i >= 0 ? i : 0);
 }
