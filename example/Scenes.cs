@@ -87,6 +87,7 @@ public static class Scenes
         GameObject first = Obj("FirstPlayer", null, typeof(CharacterController), typeof(PFMove)).Tagged("Player");
         GameObject capsule = Obj("Capsule", first);
         GameObject camera = Camera("Main Camera", capsule, 0f, 1.76f, 0f);
+        camera.AddComponent<PMapMove>();
         PFMove pfMove = first.GetComponent<PFMove>();
         pfMove.leftJoystick = leftStick; pfMove.rightJoystick = rightStick; pfMove.myCamera = camera;
         GameObject man = Avatar("ManPlayer", leftStick, typeof(PTMove)), woman = Avatar("WomanPlayer", leftStick, typeof(PTMove));
@@ -121,7 +122,7 @@ public static class Scenes
         b.Derivatives = Obj("Derivatives", picMenu, typeof(Button)).GetComponent<Button>();
         b.DelPic = Obj("DelPic", picMenu, typeof(Button)).GetComponent<Button>();
         b.Derivatives1 = Obj("Derivatives1", picMenu1, typeof(Button)).GetComponent<Button>();
-        b.delete = Obj("Delete", canvas).Hidden();
+        b.delete = Obj("Delete", canvas, typeof(FurnitureRotatingEvent)).Hidden();
         b.oldCameraPos = Obj("OldCameraPos", null).transform;
 
         TextureLoad t = init.GetComponent<TextureLoad>();

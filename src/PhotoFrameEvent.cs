@@ -52,9 +52,11 @@ public class PhotoFrameEvent : MonoBehaviour
         //判断是单张替换 还是加载
         if (Canvas.GetComponent<ButtonEvent>().PicMenu.activeSelf) {
             _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name] = data[1];
-            loadHuaBan(_dataClass.PresentHuaBan.transform, _dataClass.PictureData[_dataClass.PresentHuaBan.name], name, _dataClass.PresentHuaBan.name, data[2]);
+            // Kept here, since loadHuaBan raises PicMenuClose, which clears PresentHuaBan.
+            GameObject presentHuaBan = _dataClass.PresentHuaBan;
+            loadHuaBan(presentHuaBan.transform, _dataClass.PictureData[presentHuaBan.name], name, presentHuaBan.name, data[2]);
             // The old object is destroyed after its transform has been copied into the new one.
-            Destroy(_dataClass.PresentHuaBan.gameObject);
+            Destroy(presentHuaBan);
             _dataClass.PresentHuaBan = null;
         }
         else
@@ -87,15 +89,18 @@ public class PhotoFrameEvent : MonoBehaviour
         if (temporaryPictrueFather.transform.childCount > 0)
         {
             
-            // Child i is assumed to match PicList[i] and PicStateList[i]; slots with no artwork
-            // are left unframed.
+            // Each child carries its own artwork id (its name) and type (a video painting has a
+            // player); the lists' indexes stop matching the children once a spot is empty or a
+            // picture was replaced.
             for (int i = 0; i < temporaryPictrueFather.transform.childCount; i++)
             {
-                Debug.Log(i < _dataClass.PicList.Count && _dataClass.PicList[i].IndexOf("null") < 0);
-                if (i < _dataClass.PicList.Count && _dataClass.PicList[i].IndexOf("null") < 0)
+                string artworkid = temporaryPictrueFather.transform.GetChild(i).name;
+                string type = temporaryPictrueFather.transform.GetChild(i).GetChild(0).GetComponent<MediaPlayerCtrl>() != null ? "video" : "img";
+                Debug.Log(i < _dataClass.PicList.Count && artworkid.IndexOf("null") < 0);
+                if (i < _dataClass.PicList.Count && artworkid.IndexOf("null") < 0)
                 {
-                    loadHuaBan(temporaryPictrueFather.transform.GetChild(i), _dataClass.PictureData[temporaryPictrueFather.transform.GetChild(i).name], name, temporaryPictrueFather.transform.GetChild(i).name, _dataClass.PicStateList[i]);
-                    _dataClass.TemporaryPhotoFrameData[_dataClass.PicList[i]] = data[1];
+                    loadHuaBan(temporaryPictrueFather.transform.GetChild(i), _dataClass.PictureData[artworkid], name, artworkid, type);
+                    _dataClass.TemporaryPhotoFrameData[artworkid] = data[1];
                     
                 }
                 else

@@ -172,19 +172,22 @@ public class PictureEvent : MonoBehaviour
         WWW www1 = new WWW(ToolFile.JsonDeserializeDics(www.text)["url"].ToString());
         yield return www1;
         _dataClass.PictureData.Add(data[0], www1.texture);
-        _dataClass.PicList.Add(data[0]);
+        // The empty spot's own entry takes the new artwork.
+        _dataClass.PicList[_dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name)] = data[0];
+        // Kept here, since loadHuaBan raises PicMenuClose, which clears PresentHuaBan.
+        GameObject presentHuaBan = _dataClass.PresentHuaBan;
         for (int i = 0; i < _dataClass.TextureObj.childCount; i++)
         {
             // The new artwork goes only where a TextureObj child shares the selected artwork's
             // position.
-            if (_dataClass.TextureObj.GetChild(i).transform.position == _dataClass.PresentHuaBan.transform.position)
+            if (_dataClass.TextureObj.GetChild(i).transform.position == presentHuaBan.transform.position)
             {
                 // The frame is taken from PicList[0]'s entry, so the first slot must already have
                 // one.
-                loadHuaBan(_dataClass.PresentHuaBan.transform, _dataClass.PictureData[data[0]], _dataClass.TemporaryPhotoFrameData[_dataClass.PicList[0]].ToString(), data[0],data[1]);
-                _dataClass.PresentHuaBan.GetComponent<Renderer>().material.SetTexture("_MainTex", www.texture);
-                _dataClass.PresentHuaBan.name = ToolFile.JsonDeserializeDics(www.text)["artworkid"].ToString();
-                _dataClass.PresentHuaBan.transform.parent = GameObject.Find("GameObject").transform;
+                loadHuaBan(presentHuaBan.transform, _dataClass.PictureData[data[0]], _dataClass.TemporaryPhotoFrameData[_dataClass.PicList[0]].ToString(), data[0],data[1]);
+                presentHuaBan.GetComponent<Renderer>().material.SetTexture("_MainTex", www.texture);
+                presentHuaBan.name = ToolFile.JsonDeserializeDics(www.text)["artworkid"].ToString();
+                presentHuaBan.transform.parent = GameObject.Find("GameObject").transform;
             }
         }
     }

@@ -1,30 +1,48 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using Xunit;
+using System.Text;
+using System.Threading;
 
 /// <summary>Runs the example, the host's part, on typed commands and returns what it printed.</summary>
 public static class Hall
 {
-    public static string Run(string commands, string args = "")
+    /// <summary>Commands are separated by "; ". With a pause, it runs once the first commands are done, before the rest.</summary>
+    public static string Run(string commands, string args = "", Action pause = null, string rest = "")
     {
-        var start = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "Example.dll") + " " + args)
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll") + " " + args)
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
         };
+        var output = new StringBuilder();
         using Process p = Process.Start(start);
-        p.StandardInput.Write(commands.Replace("; ", "\n") + "\nquit\n");
+        p.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
+        p.ErrorDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
+        p.BeginOutputReadLine();
+        p.BeginErrorReadLine();
+        p.StandardInput.Write(commands.Replace("; ", "\n") + "\n");
+        if (pause != null)
+        {
+            p.StandardInput.Write("show pause\n");
+            p.StandardInput.Flush();
+            for (int i = 0; i < 600 && !Text(output).Contains("show: no pause"); i++) Thread.Sleep(100);
+            pause();
+            p.StandardInput.Write(rest.Replace("; ", "\n") + "\n");
+        }
+        p.StandardInput.Write("quit\n");
         p.StandardInput.Close();
-        string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
         p.WaitForExit();
-        return output;
+        return Text(output);
     }
+
+    static string Text(StringBuilder b) { lock (b) return b.ToString(); }
 
     /// <summary>The first line that `show` printed for the object.</summary>
     public static string Shown(string output, string name) =>
         output.Split('\n').FirstOrDefault(l => l.StartsWith(name + " pos=")) ?? "";
 
-    /// <summary>What the commands after the marker printed.</summary>
+    /// <summary>What the first such command and those after it printed.</summary>
     public static string After(string output, string command) =>
         output.Substring(output.IndexOf("> " + command) is int i && i >= 0 ? i : 0);
 }
