@@ -110,9 +110,9 @@ public static class Program
                 break;
             case "pinch":
                 float d = F(1);
-                for (int i = 0; i <= 10; i++)
+                for (int i = 0; i <= 30; i++)
                 {
-                    float half = 100f + d * i / 20f;
+                    float half = 150f + d * i / 60f;
                     Input.touches = new System.Collections.Generic.List<Touch> {
                         new Touch { fingerId = 0, position = new Vector2(640 - half, 360), phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved },
                         new Touch { fingerId = 1, position = new Vector2(640 + half, 360), phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved } };

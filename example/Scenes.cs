@@ -74,6 +74,7 @@ public static class Scenes
             typeof(TextureLoad), typeof(LoadExistingFurniture), typeof(PictureLoad), typeof(LoadPhotoFrame), typeof(LoadMusic),
             typeof(PictureEvent), typeof(PhotoFrameEvent), typeof(FurnitureEvent), typeof(ChangeWallEvent), typeof(ChangeFloorEvent), typeof(DataSave));
         Obj("Mobile", null, typeof(ExitGame));
+        Obj("Return", null, typeof(ReturnEvent));
         init.GetComponent<LoadMusic>().audio = Obj("Audio Source", null, typeof(AudioSource)).GetComponent<AudioSource>();
         foreach (string holder in new[] { "Picture", "TemporaryPicture", "NullHuaBan", "TemporaryFurniture", "Furniture", "GameObject" })
             Obj(holder, null);

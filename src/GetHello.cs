@@ -54,6 +54,7 @@ public class GetHello : MonoBehaviour {
 				if(last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().name+"just greeted you!"){
 					if(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["type"])=="1"){
 						myText.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().name+"just greeted you!";
+						otherID = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().userID;
 						last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().name+"just greeted you!";
 						myText.GetComponent<DesMassage>().t = 0;
 						men = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"]));
@@ -78,7 +79,7 @@ public class GetHello : MonoBehaviour {
 				}
 			}
 			else{
-				// Same handling for the Chinese interface; only this branch records otherID.
+				// Same handling for the Chinese interface.
 				if(last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().name+"刚刚向您打招呼"){
 					if(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["type"])=="1"){
 						myText.gameObject.SetActive(true);

@@ -90,8 +90,8 @@ public class EditTests
     public void ARefusedSaveIsReportedAndTheChangesStay()
     {
         var server = new ExpoServer();
-        string o = Hall.Run("Initialize showButton; Initialize loadWall W02", "--server " + server.BaseUrl + " --platform IOS", server.Dispose,
-            "Canvas Savedata x; wait 0.5; Initialize IsSaveData x");
+        string o = Hall.Run("Initialize showButton; Initialize loadWall W02", "--server " + server.BaseUrl + " --platform IOS",
+            (server.Dispose, "Canvas Savedata x; wait 0.5; Initialize IsSaveData x"));
         Assert.Contains("ios: _SaveFailure(", o);
         Assert.Contains("ios: _IsSaveData(true)", o);
     }

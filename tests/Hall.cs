@@ -8,8 +8,11 @@ using System.Threading;
 /// <summary>Runs the example, the host's part, on typed commands and returns what it printed.</summary>
 public static class Hall
 {
-    /// <summary>Commands are separated by "; ". With a pause, it runs once the first commands are done, before the rest.</summary>
-    public static string Run(string commands, string args = "", Action pause = null, string rest = "")
+    /// <summary>
+    /// Commands are separated by "; ". Each further step's action runs once the commands before it
+    /// are done, then its commands are sent.
+    /// </summary>
+    public static string Run(string commands, string args = "", params (Action action, string commands)[] steps)
     {
         var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll") + " " + args)
         {
@@ -22,13 +25,13 @@ public static class Hall
         p.BeginOutputReadLine();
         p.BeginErrorReadLine();
         p.StandardInput.Write(commands.Replace("; ", "\n") + "\n");
-        if (pause != null)
+        for (int n = 0; n < steps.Length; n++)
         {
-            p.StandardInput.Write("show pause\n");
+            p.StandardInput.Write("show step" + n + "\n");
             p.StandardInput.Flush();
-            for (int i = 0; i < 600 && !Text(output).Contains("show: no pause"); i++) Thread.Sleep(100);
-            pause();
-            p.StandardInput.Write(rest.Replace("; ", "\n") + "\n");
+            for (int i = 0; i < 600 && !Text(output).Contains("show: no step" + n); i++) Thread.Sleep(100);
+            steps[n].action();
+            p.StandardInput.Write(steps[n].commands.Replace("; ", "\n") + "\n");
         }
         p.StandardInput.Write("quit\n");
         p.StandardInput.Close();

@@ -131,7 +131,7 @@ namespace UnityEngine
             if (!methods.TryGetValue((type, name), out MethodInfo mi))
             {
                 for (Type t = type; t != null && mi == null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    mi = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    mi = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                           .Where(x => x.Name == name && x.GetParameters().Length <= 1)
                           .OrderBy(x => withArg ? -x.GetParameters().Length : x.GetParameters().Length).FirstOrDefault();
                 methods[(type, name)] = mi;
@@ -139,7 +139,7 @@ namespace UnityEngine
             if (mi == null) return;
             try
             {
-                object result = mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { arg });
+                object result = mi.Invoke(mi.IsStatic ? null : m, mi.GetParameters().Length == 0 ? null : new[] { arg });
                 if (result is IEnumerator routine) m.StartCoroutine(routine);
             }
             catch (Exception e) { Error(e); }
