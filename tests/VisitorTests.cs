@@ -64,6 +64,18 @@ public class VisitorTests
     }
 
     [Fact]
+    public void OnTheStreetAcceptingFromTheAvatarSwitchesBackAndFaces()
+    {
+        using var server = new ExpoServer();
+        Bob(server, "updateExpoUserPosition?userId=1002&expoId=1001&type=2&position=2,0,-15,0,90,0,m,2,ok,Bob,end");
+        string o = Hall.Run("Canvas ReturnJiejing; wait 6", "--server " + server.BaseUrl,
+            (() => Bob(server, "sendExpoUserAction?senduserId=1002&receiveuserId=1&type=1"), "wait 1.5; show HelloMessageText; button3 ChangePlayer; HelloMen Hello; show FirstPlayer"));
+        Assert.Contains("Text(\"Bob刚刚向您打招呼\")", Hall.Shown(o, "HelloMessageText"));
+        Assert.Contains("FirstPlayer pos=(0.00, 0.00, -20.00) [CharacterController, NavMeshAgent, FPlayerMove] active=True rot=(0.00, 21.80, 0.00)", o);
+        Assert.Contains("{\"senduserId\":1,\"type\":2}", Bob(server, "receiveExpoUserAction?receiveuserId=1002"));
+    }
+
+    [Fact]
     public void TheChatRoomOfTheHallAndOfTheStreetGoesToTheNativeSide()
     {
         string o = Hall.Run("Canvas OpenChatRoom; Canvas ReturnJiejing; wait 1; Canvas OpenChatRoom", "--user 1|1001|m|Alice|true");
