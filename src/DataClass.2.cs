@@ -33,7 +33,7 @@ public partial class DataClass
 
 
 	private bool isMenuOpen = true;
-	//返回目录是否是开启的，默认值为false，打开为true，收回菜单栏为true，保存后为FALSE
+	//返回目录是否是开启的，默认值为true（CloserView 首次点击画作时需要打开菜单），打开为true，收回菜单栏为true，保存后为FALSE
 	public bool IsMenuOpen {
 		get { return isMenuOpen; }
 		set { isMenuOpen = value; }
