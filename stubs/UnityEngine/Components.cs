@@ -67,12 +67,9 @@ namespace UnityEngine
         }
         public void SetTexture(string name, Texture texture) { textures[name] = texture; }
         public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
-        public Texture mainTexture => GetTexture("_MainTex");
         public void SetTextureScale(string name, Vector2 scale) { scales[name] = scale; }
-        public Vector2 GetTextureScale(string name) => scales.TryGetValue(name, out Vector2 v) ? v : new Vector2(1, 1);
         public void SetTextureOffset(string name, Vector2 offset) { offsets[name] = offset; }
-        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
-        public override string ToString() => (mainTexture == null ? "no texture" : mainTexture.name) + (color.r + color.g + color.b + color.a < 4f ? " " + color : "");
+        public override string ToString() => (GetTexture("_MainTex") == null ? "no texture" : GetTexture("_MainTex").name) + (color.r + color.g + color.b + color.a < 4f ? " " + color : "");
     }
 
     public class Renderer : Component
@@ -139,15 +136,10 @@ namespace UnityEngine
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public void SetFloat(string name, float value) { values[name] = value; }
         public void SetBool(string name, bool value) { values[name] = value; }
-        public float GetFloat(string name) => values.TryGetValue(name, out object v) ? (float)v : 0f;
-        public bool GetBool(string name) => values.TryGetValue(name, out object v) && (bool)v;
         public override string ToString() => "Animator(" + string.Join(", ", values.Select(p => p.Key + "=" + p.Value)) + ")";
     }
 
-    public class AudioClip : Object
-    {
-        public float length;
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
@@ -156,21 +148,18 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }
-        public void Stop() { isPlaying = false; }
         public override string ToString() => "AudioSource(" + (isPlaying ? "playing" : "paused") + " " + (clip == null ? "no clip" : clip.name) + ")";
     }
 
     public class AssetBundle : Object
     {
         public Object mainAsset;
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public class WWWForm
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int value) => AddField(fieldName, value.ToString());
     }
 
     /// <summary>Plain HTTP, done at construction; yielding it resumes in the next frame.</summary>
@@ -180,7 +169,6 @@ namespace UnityEngine
         public readonly string url;
         public byte[] bytes = new byte[0];
         public string error;
-        public bool isDone => true;
 
         public WWW(string url) : this(url, null) { }
 
@@ -216,7 +204,7 @@ namespace UnityEngine
 
         static int Be(byte[] b, int at, int n) { int v = 0; for (int i = 0; i < n; i++) v = v << 8 | b[at + i]; return v; }
 
-        public AudioClip audioClip => new AudioClip { name = FileName, length = bytes.Length > 44 ? (bytes.Length - 44) / 16000f : 0f };
+        public AudioClip audioClip => new AudioClip { name = FileName };
 
         /// <summary>The asset tree the bytes hold; null for other bytes.</summary>
         public AssetBundle assetBundle

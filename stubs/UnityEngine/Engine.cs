@@ -272,7 +272,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 30f;
-        public static float time => Engine.time;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
