@@ -19,6 +19,10 @@ public class FurnitureRotatingEvent : MonoBehaviour
 
         if (IsRotating)
         {
+            if (Input.GetMouseButtonDown(0))
+            {
+                OldMouseX = Input.mousePosition.x;
+            }
             if (Input.GetMouseButton(0))
             {
                 if (OldMouseX != Input.mousePosition.x)
@@ -28,8 +32,8 @@ public class FurnitureRotatingEvent : MonoBehaviour
                     // pixels right turns it by -10 degrees.
                     g.transform.eulerAngles = new Vector3(g.transform.eulerAngles.x, g.transform.eulerAngles.y + (OldMouseX - Input.mousePosition.x), g.transform.eulerAngles.z);
                 }
-                // Updated only while the button is held, so the first frame of a new drag can jump
-                // by the distance moved since the last drag.
+                // Taken at the press and while the button is held, so only travel within one press
+                // turns.
                 OldMouseX = Input.mousePosition.x;
             }
         }

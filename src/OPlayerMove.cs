@@ -39,7 +39,6 @@ public class OPlayerMove : MonoBehaviour
 	public void Moving ()
 	{
 		isMoving = false;
-		isH = false;
 		transform.position = target;
 	}
 
@@ -49,6 +48,7 @@ public class OPlayerMove : MonoBehaviour
 		if (!isH) {
 			transform.LookAt(new Vector3(target.x, transform.position.y, target.z));
 		}
+		isH = false;
 		isMoving = true;
 	}
 }

@@ -87,7 +87,7 @@ public class OtherPlayer : MonoBehaviour {
 					}
 					
 				}
-				else if(ToolFile.JsonSerialize(dic["expoId"]) == ToolFile.JsonSerialize(GameObject.Find("Message").GetComponent<MineInfo>().myExpoID)){
+				else if(GameObject.Find(ToolFile.JsonSerialize(dic["userId"])) != null&&ToolFile.JsonSerialize(dic["expoId"]) == ToolFile.JsonSerialize(GameObject.Find("Message").GetComponent<MineInfo>().myExpoID)){
 					GameObject.Find(ToolFile.JsonSerialize(dic["userId"])).GetComponent<OPlayerMove>().des();
 					// A jump of more than 20 units uses Moving; between 0.5 and 20 uses
 					// PlayerMove; under 0.5 the avatar stays put.

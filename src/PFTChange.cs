@@ -66,7 +66,7 @@ public class PFTChange : MonoBehaviour {
             firstPlayer.SetActive(true);
             manPlayer.SetActive(false);
             rightJoystick.enable = true;
-            myCamera.transform.SetParent(firstPlayer.transform);
+            myCamera.transform.SetParent(firstPlayer.transform.GetChild(0));
             // Eye height of 1.76 for first person.
             myCamera.transform.localPosition = new Vector3(0, 1.76f, 0);
         }
@@ -79,7 +79,7 @@ public class PFTChange : MonoBehaviour {
             firstPlayer.SetActive(true);
             womanPlayer.SetActive(false);
             rightJoystick.enable = true;
-            myCamera.transform.SetParent(firstPlayer.transform);
+            myCamera.transform.SetParent(firstPlayer.transform.GetChild(0));
             myCamera.transform.localPosition = new Vector3(0, 1.76f, 0);
         }
     }

@@ -66,7 +66,6 @@ public class PictureEvent : MonoBehaviour
             int exchangeDex = _dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name);
             string TemporaryString = _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name].ToString();
             _dataClass.PicList[_dataClass.PicList.IndexOf(data[0])] = _dataClass.PresentHuaBan.name;
-            _dataClass.TemporaryPhotoFrameData[data[0]] = TemporaryString;
             _dataClass.PicList[exchangeDex] = data[0];            
             _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name] = TemporaryString;
             // TemporaryPhotoFrameData was set for this key just above, so this branch is always
@@ -128,9 +127,8 @@ public class PictureEvent : MonoBehaviour
         www = new WWW(ToolFile.JsonDeserializeDics(www.text)["url"].ToString());
         yield return www;
         _dataClass.PicList[_dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name)] = data[0];
-        // Add throws for an artwork id that is already cached.
-        _dataClass.PictureData.Add(data[0], www.texture);
-        _dataClass.PicAuthorization.Add(data[0], data[1]);
+        _dataClass.PictureData[data[0]] = www.texture;
+        _dataClass.PicAuthorization[data[0]] = data[1];
         // Any other slots that still hold the old name are also redirected to the new id.
         for (int i = 0; i < _dataClass.PicList.Count; i++)
         {
@@ -140,8 +138,8 @@ public class PictureEvent : MonoBehaviour
             }
         }
         // The new id copies the frame of the replaced artwork, so the frame stays the same.
-        _dataClass.TemporaryPhotoFrameData.Add(data[0], _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name]);
-        _dataClass.PhotoFrame.Add(data[0], _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name]);
+        _dataClass.TemporaryPhotoFrameData[data[0]] = _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name];
+        _dataClass.PhotoFrame[data[0]] = _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name];
         loadHuaBan(_dataClass.PresentHuaBan.transform, _dataClass.PictureData[data[0]],_dataClass.TemporaryPhotoFrameData[oldArtorkId].ToString(), data[0],data[2] );
         InitInterface init = GameObject.Find("Initialize").GetComponent<InitInterface>();
         Resources.UnloadAsset(www.assetBundle);
@@ -171,9 +169,7 @@ public class PictureEvent : MonoBehaviour
 
         WWW www1 = new WWW(ToolFile.JsonDeserializeDics(www.text)["url"].ToString());
         yield return www1;
-        _dataClass.PictureData.Add(data[0], www1.texture);
-        // The empty spot's own entry takes the new artwork.
-        _dataClass.PicList[_dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name)] = data[0];
+        _dataClass.PictureData[data[0]] = www1.texture;
         // Kept here, since loadHuaBan raises PicMenuClose, which clears PresentHuaBan.
         GameObject presentHuaBan = _dataClass.PresentHuaBan;
         for (int i = 0; i < _dataClass.TextureObj.childCount; i++)
@@ -182,9 +178,12 @@ public class PictureEvent : MonoBehaviour
             // position.
             if (_dataClass.TextureObj.GetChild(i).transform.position == presentHuaBan.transform.position)
             {
-                // The frame is taken from PicList[0]'s entry, so the first slot must already have
-                // one.
-                loadHuaBan(presentHuaBan.transform, _dataClass.PictureData[data[0]], _dataClass.TemporaryPhotoFrameData[_dataClass.PicList[0]].ToString(), data[0],data[1]);
+                // The empty spot's own entry takes the new artwork, in the frame its placeholder
+                // shows (PhotoList[0]); the add message carries no authorization.
+                _dataClass.PicList[i] = data[0];
+                _dataClass.TemporaryPhotoFrameData[data[0]] = _dataClass.PhotoList[0];
+                _dataClass.PicAuthorization[data[0]] = "0";
+                loadHuaBan(presentHuaBan.transform, _dataClass.PictureData[data[0]], _dataClass.PhotoList[0], data[0],data[1]);
                 presentHuaBan.GetComponent<Renderer>().material.SetTexture("_MainTex", www.texture);
                 presentHuaBan.name = ToolFile.JsonDeserializeDics(www.text)["artworkid"].ToString();
                 presentHuaBan.transform.parent = GameObject.Find("GameObject").transform;
@@ -203,8 +202,10 @@ public class PictureEvent : MonoBehaviour
         }
         _dataClass.IsChangePicture = true;
         Debug.Log(_dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name));
-        // The slot becomes null rather than being removed, so the other slots keep their indexes.
-        _dataClass.PicList[_dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name)] = null;
+        // The slot is marked empty as PictureLoad marks one ("null" + index) rather than removed,
+        // so the other slots keep their indexes.
+        int index = _dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name);
+        _dataClass.PicList[index] = "null" + index;
         GameObject.Find(_dataClass.PresentHuaBan.name).GetComponent<Renderer>().material.SetTexture("_MainTex", null);
         GameObject.Find(_dataClass.PresentHuaBan.name).transform.parent = GameObject.Find("NullHuaBan").transform;
     }

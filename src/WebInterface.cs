@@ -73,9 +73,12 @@ public class WebInterface : AbstractClass
 	//OC是否需要保存数据
 	public override void IsSaveData (string show)
 	{
-		// Unlike the iOS version, show is forwarded unchanged and DataClass flags are left alone,
-		// so the page decides about saving.
+		// Unlike the iOS version, show is forwarded unchanged, so the page decides about saving;
+		// the menu and editing flags are set back as the other bridges do.
+		DataClass data = DataClass.Initialize ();
+		data.IsMenuOpen = true;
 		Application.ExternalCall ("IsSaveData",show);
+		data.IsEditor = true;
 	}
 
 	public override void OpenArtInfo (string show)

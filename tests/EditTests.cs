@@ -11,7 +11,8 @@ public class EditTests
     {
         string o = Hall.Run("Initialize showButton; tap A1; Initialize OnChangePicture A2|0|img; Canvas PicMenuClose x; show A2; show A1; "
             + "tap A1; Initialize OnChangePicture A5|1|img; wait 0.5; show A5; show Picture; Canvas Editor; stick right 1 0; wait 11.9; stick right 0 0; "
-            + "tap null3; Initialize AddPicture A6|img; wait 0.5; show A6; show NullHuaBan; tap A4; Initialize OnDelPicture; show NullHuaBan; Initialize DelNullHuaban x; show NullHuaBan");
+            + "tap null3; Initialize AddPicture A6|img; wait 0.5; show A6; show NullHuaBan; Initialize IsSaveData x; tap A6; show Derivatives; Initialize OnChangePicture A1|1|img; wait 0.5; show A1; "
+            + "tap A4; Initialize OnDelPicture; show NullHuaBan; Initialize AddPicture A6|img; wait 0.5; show A6; tap A6; Initialize OnDelPicture; Initialize DelNullHuaban x; show NullHuaBan; Canvas Editor; show NullHuaBan");
         Assert.DoesNotContain("error:", o);
         Assert.Contains("A2 pos=(0.00, 1.76, 9.40)", o);
         Assert.Contains("A1 pos=(-5.00, 1.76, 9.40)", o);
@@ -19,21 +20,32 @@ public class EditTests
         Assert.Contains("children: A2, A3, A4, A5", Hall.Shown(o, "Picture"));
         Assert.Contains("A6 pos=(-5.00, 1.76, -9.40)", o);
         Assert.EndsWith("children: ", Hall.Shown(Hall.After(o, "show NullHuaBan"), "NullHuaBan"));
+        // An added picture has no derivatives and can be replaced, here by an artwork shown before.
+        Assert.Contains("Button(off)", Hall.Shown(o, "Derivatives"));
+        Assert.Contains("A1 pos=(-5.00, 1.76, -9.40)", Hall.After(o, "show A1"));
         Assert.EndsWith("children: A4", Hall.Shown(Hall.After(o, "Initialize OnDelPicture"), "NullHuaBan"));
+        Assert.Contains("A6 pos=(5.00, 1.76, -9.40)", Hall.After(o, "tap A4"));
         Assert.EndsWith("children: ", Hall.Shown(Hall.After(o, "Initialize DelNullHuaban"), "NullHuaBan"));
+        // A deleted spot is an empty spot: the edit button shows its placeholder.
+        string edit = Hall.After(Hall.After(o, "Initialize DelNullHuaban"), "Canvas Editor");
+        Assert.Contains("android: OpenButton(Btn)", edit);
+        Assert.EndsWith("children: null4", Hall.Shown(edit, "NullHuaBan"));
     }
 
     [Fact]
-    public void FrameOfOnePictureThenOfAllWithAnEmptySpot()
+    public void FrameOfOnePictureThenOfAllWithAnEmptySpotAndAnAddedPicture()
     {
-        string o = Hall.Run("Initialize showButton; tap A1; Initialize ChangePhotoFrame F02|12|img; wait 0.5; scene; Initialize ChangePhotoFrame F01|11|img; wait 0.5; show Picture; scene");
+        // A picture added to the empty spot gets the frame of its placeholder, not that of the first picture.
+        string o = Hall.Run("Initialize showButton; tap A1; Initialize ChangePhotoFrame F02|12|img; wait 0.5; Canvas Editor; stick right 1 0; wait 11.9; stick right 0 0; "
+            + "tap null3; Initialize AddPicture A6|img; wait 0.5; scene; Initialize ChangePhotoFrame F01|11|img; wait 0.5; show Picture; scene");
         Assert.DoesNotContain("error:", o);
         string one = Hall.After(o, "scene");
         Assert.Equal(12, Count(one.Substring(0, one.IndexOf("TemporaryPicture")), "F02_Angle(Clone)"));
         Assert.Equal(1, Count(one.Substring(0, one.IndexOf("TemporaryPicture")), "  A1 pos="));
-        Assert.Contains("children: A2, A3, A4, A1", Hall.Shown(Hall.After(o, "show Picture"), "Picture"));
+        Assert.Equal(8, Count(one.Substring(0, one.IndexOf("TemporaryPicture")), "F01_Angle(Clone)"));
+        Assert.Contains("children: A2, A3, A4, A1, A6", Hall.Shown(Hall.After(o, "show Picture"), "Picture"));
         string all = Hall.After(o, "show Picture");
-        Assert.Equal(16, Count(all.Substring(0, all.IndexOf("TemporaryPicture pos")), "F01_Angle(Clone)"));
+        Assert.Equal(20, Count(all.Substring(0, all.IndexOf("TemporaryPicture pos")), "F01_Angle(Clone)"));
         Assert.Equal(0, Count(all, "F02_Angle(Clone)"));
     }
 
@@ -50,16 +62,19 @@ public class EditTests
     public void FurnitureIsAddedSelectedTurnedMovedPannedAndDeleted()
     {
         string o = Hall.Run("Initialize showButton; Canvas OnFurniture chair; wait 1; show Main Camera; show chair(Clone); drag 622 418 400 418; show chair(Clone); "
-            + "tap table; wait 0.5; show table; show chair(Clone); tap Wall01; wait 0.5; show table; drag 640 200 700 200; show Main Camera; "
+            + "tap table; wait 0.5; show table; show chair(Clone); drag 886 606 886 480; show table; tap Wall01; wait 0.5; show table; drag 640 200 700 200; show Main Camera; "
             + "tap table; tap table; Canvas OnDeleteFurniture x; wait 0.5; show Furniture; Canvas NoFurniture x; wait 1; show Main Camera");
         Assert.Contains("Main Camera pos=(0.00, 8.00, 0.00) [Camera, PMapMove] active=True rot=(90.00, 0.00, 0.00)", o);
         string added = Hall.Shown(o, "chair(Clone)");
         Assert.Contains("RGBA(0.00, 1.00, 0.00, 0.60)), SelectObject, FurnitureControl", added);
         string moved = Hall.Shown(Hall.After(o, "drag 622"), "chair(Clone)");
         Assert.DoesNotContain(added.Substring(0, 40), moved);
-        Assert.DoesNotContain("rot=(0.00, 0.00, 0.00)", moved);
+        // Only the travel within the press turns it, at the two scripts' rates: 222 pixels give 222 + 44.4 degrees.
+        Assert.Contains("rot=(0.00, 266.40, 0.00)", moved);
         Assert.Contains("RGBA(0.00, 1.00, 0.00, 0.60)), MouseDownEvent, BoxCollider, FurnitureControl, SelectObject]", Hall.Shown(o, "table"));
-        Assert.Contains("[Renderer(no texture), BoxCollider, MouseDownEvent]", Hall.Shown(Hall.After(o, "tap table"), "chair(Clone)"));
+        Assert.Contains("[Renderer(no texture), BoxCollider, MouseDownEvent] active=True rot=(0.00, 266.40, 0.00)", Hall.Shown(Hall.After(o, "tap table"), "chair(Clone)"));
+        // Dragging straight up on the table just selected moves it and does not turn it.
+        Assert.Contains("table pos=(3.16, 0.40, 1.70) [Renderer(no texture RGBA(0.00, 1.00, 0.00, 0.60)), MouseDownEvent, BoxCollider, FurnitureControl, SelectObject] active=True rot=(0.00, 0.00, 0.00)", Hall.After(o, "drag 886"));
         Assert.Contains("[Renderer(no texture), MouseDownEvent, BoxCollider]", Hall.Shown(Hall.After(o, "tap Wall01"), "table"));
         Assert.Contains("Main Camera pos=(-1.00, 8.00, 0.00)", o);
         Assert.EndsWith("children: chair", Hall.Shown(o, "Furniture"));
@@ -71,7 +86,8 @@ public class EditTests
     {
         using var server = new ExpoServer();
         string o = Hall.Run("Initialize showButton; Initialize IsSaveData x; Initialize loadWall W02; Canvas OnFurniture table; wait 0.5; Canvas NoFurniture x; "
-            + "Initialize ChangePhotoFrame F02|12|img; wait 1; tap A1; Initialize OnChangePicture A6|1|img; wait 0.5; Initialize IsSaveData x; Canvas Savedata x; wait 0.5; Initialize IsSaveData x",
+            + "tap A1; Initialize OnChangePicture A6|1|img; wait 0.5; tap A6; Initialize OnChangePicture A4|0|img; Canvas PicMenuClose x; "
+            + "Canvas Editor; stick right 1 0; wait 11.9; stick right 0 0; tap null3; Initialize AddPicture A5|img; wait 0.5; Initialize IsSaveData x; Canvas Savedata x; wait 0.5; Initialize IsSaveData x",
             "--server " + server.BaseUrl);
         Assert.DoesNotContain("error:", o);
         Assert.Contains("android: IsSaveData(false)", Hall.After(o, "Initialize IsSaveData"));
@@ -81,9 +97,13 @@ public class EditTests
         string again = Hall.Run("scene", "--server " + server.BaseUrl);
         Assert.Contains("Wall02 pos=(0.00, 2.50, -10.00) [Renderer(W02)", again);
         Assert.Equal(2, Count(again, "  table pos="));
-        Assert.Contains("  A6 pos=(0.00, 1.76, 9.40)", again);
+        // A6 took A1's frame (F01), the swap with A4 moved each with its own frame, and A5 was added in its placeholder's (F01).
+        Assert.Contains("  A4 pos=(0.00, 1.76, 9.40)", again);
+        Assert.Contains("  A6 pos=(5.00, 1.76, -9.40)", again);
+        Assert.Contains("  A5 pos=(-5.00, 1.76, -9.40)", again);
         Assert.DoesNotContain("  A1 pos=", again);
-        Assert.Equal(0, Count(again, "F01_Angle(Clone)"));
+        Assert.Equal(12, Count(again, "F01_Angle(Clone)"));
+        Assert.Equal(8, Count(again, "F02_Angle(Clone)"));
     }
 
     [Fact]
@@ -94,16 +114,6 @@ public class EditTests
             (server.Dispose, "Canvas Savedata x; wait 0.5; Initialize IsSaveData x"));
         Assert.Contains("ios: _SaveFailure(", o);
         Assert.Contains("ios: _IsSaveData(true)", o);
-    }
-
-    [Fact]
-    public void WithNothingChangedIosLeavesForTheEmptySceneAndTheWebPageDecides()
-    {
-        string ios = Hall.Run("Initialize IsSaveData x; wait 0.5; show Initialize", "--platform IOS");
-        Assert.Contains("false +    unity3D", ios);
-        Assert.Contains("show: no Initialize", ios);
-        string web = Hall.Run("Initialize IsSaveData x", "--platform Web");
-        Assert.Contains("page: IsSaveData(x)", web);
     }
 
     [Fact]

@@ -45,7 +45,7 @@ public static class Hall
     public static string Shown(string output, string name) =>
         output.Split('\n').FirstOrDefault(l => l.StartsWith(name + " pos=")) ?? "";
 
-    /// <summary>What the first such command and those after it printed.</summary>
+    /// <summary>What the first such command and those after it printed; empty when it was not given.</summary>
     public static string After(string output, string command) =>
-        output.Substring(output.IndexOf("> " + command) is int i && i >= 0 ? i : 0);
+        output.IndexOf("> " + command) is int i && i >= 0 ? output.Substring(i) : string.Empty;
 }

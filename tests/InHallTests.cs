@@ -7,12 +7,16 @@ public class InHallTests
     public void WalksLooksAndSwitchesToTheAvatarAndBack()
     {
         string o = Hall.Run("Initialize showButton; stick left 0 1; stick right 1 0; wait 1; stick left 0 0; stick right 0 0; show FirstPlayer; "
-            + "Perspective ChangePlayer; show Main Camera; stick left 0 1; wait 1; stick left 0 0; show ManPlayer; show MapCamera; Perspective ChangePlayer; show FirstPlayer");
+            + "Perspective ChangePlayer; show Main Camera; stick left 0 1; wait 1; stick left 0 0; show ManPlayer; show MapCamera; Perspective ChangePlayer; show Capsule; "
+            + "tap A1; wait 1; Canvas ToWatch; wait 1; show Main Camera");
         Assert.Contains("FirstPlayer pos=(0.51, 0.00, 3.95) [CharacterController, PFMove] active=True rot=(0.00, 18.00, 0.00)", o);
         Assert.Contains("Main Camera pos=(-0.44, 1.50, 1.03)", o);
         Assert.Contains("ManPlayer pos=(1.64, 0.00, 7.44) [CharacterController, Animator(speed=0), NavMeshAgent, PTMove, TPCamera] active=True", o);
         Assert.Contains("MapCamera pos=(1.64, 31.00, 7.44)", o);
-        Assert.Contains("children: Capsule, Main Camera", Hall.Shown(Hall.After(o, "show MapCamera"), "FirstPlayer"));
+        // Back in first person the camera is under Capsule again, which the painting's tap flies.
+        Assert.Contains("Capsule pos=(1.64, 0.00, 7.44) active=True rot=(0.00, 18.00, 0.00) scale=(1.00, 1.00, 1.00) children: Main Camera", o);
+        Assert.Contains("Main Camera pos=(0.00, 1.76, 6.90) [Camera, PMapMove] active=True rot=(0.00, 0.00, 0.00)", Hall.After(o, "Canvas ToWatch"));
+        Assert.DoesNotContain("error:", o);
     }
 
     [Fact]
@@ -39,15 +43,16 @@ public class InHallTests
     }
 
     [Fact]
-    public void ActionsReachTheNativeSide()
+    public void ThePanelTheMenusAndTheEditButtonOnTheWebPage()
     {
-        string o = Hall.Run("Initialize showButton; tap A1; Canvas OpenArtInfo; Canvas OpenMall; Canvas ThumbUp; Canvas PicMenuClose x; Canvas OpenUserList; show Panel; "
-            + "Canvas ShowMenu x; Canvas OpenMessage; Canvas OpenPhotoFrameList; Canvas OpenPictureList; Canvas Editor; show null3; Canvas IsMy true; show Menu1", "--platform Web");
-        foreach (string call in new[] { "OpenArtInfo(A1)", "OpenMall(A1)", "ThumbUp(1)", "OpenUserList(测试)", "OpenMessage(测试)", "OpenPhotoFrameList(测试)", "OpenPictureList(测试)", "OpenButton(Btn)", "OpenButton(测试！)" })
-            Assert.Contains("page: " + call, o);
+        string o = Hall.Run("Initialize showButton; Canvas OpenUserList; show Panel; Canvas ShowMenu x; Canvas Editor; show null3; Canvas IsMy true; show Menu1; "
+            + "Initialize IsSaveData x; tap A1; show PicMenu", "--platform Web");
+        Assert.Contains("page: OpenButton(测试！)", o);
         Assert.Contains("active=False", Hall.Shown(o, "Panel"));
         Assert.Contains("null3 pos=(-5.00, 1.76, -9.40)", o);
         Assert.Contains("active=False", Hall.Shown(o, "Menu1"));
+        // The page's IsSaveData leaves edit mode, so a painting opens its menu again.
+        Assert.Contains("active=True", Hall.Shown(o, "PicMenu"));
     }
 
     [Fact]

@@ -39,7 +39,9 @@ public class VisitorTests
             (() => Assert.Contains("\"senduserId\":1,\"type\":1", Bob(server, "receiveExpoUserAction?receiveuserId=1002")), "wait 6; show NoAnswer; wait 4"),
             (() => Bob(server, "sendExpoUserAction?senduserId=1002&receiveuserId=1&type=1"), "wait 1.5; show HelloMessageText; HelloMen Hello; show FirstPlayer"),
             (() => Assert.Contains("\"senduserId\":1,\"type\":2", Bob(server, "receiveExpoUserAction?receiveuserId=1002")), "wait 4; Hello HelloA; tap 1002"),
-            (() => Bob(server, "sendExpoUserAction?senduserId=1002&receiveuserId=1&type=2"), "wait 1.5; show Answered; show Countdown"));
+            (() => Bob(server, "sendExpoUserAction?senduserId=1002&receiveuserId=1&type=2"), "wait 1.5; show Answered; show Countdown"),
+            (() => Bob(server, At("2,0,9")), "wait 3.2; show 1002"),
+            (() => Bob(server, At("6,0,9")), "wait 4.5; show 1002"));
         Assert.Contains("active=True", Hall.Shown(o, "HelloPrompt"));
         Assert.Contains("Text(\"正在等待对方回应 ： 5\")", Hall.Shown(o, "CountdownText"));
         Assert.Contains("EasyJoystick(off", Hall.Shown(o, "LeftJoystick"));
@@ -48,6 +50,9 @@ public class VisitorTests
         Assert.Contains("rot=(0.00, 21.80, 0.00)", Hall.Shown(o, "FirstPlayer"));
         Assert.Contains("active=True", Hall.Shown(o, "Answered"));
         Assert.Contains("active=False", Hall.Shown(o, "Countdown"));
+        // After the accepted greeting the first walk keeps facing us, the next turns to its way.
+        Assert.Contains("1002 pos=(2.00, 0.00, 9.00) [BoxCollider, OtherUser, OPlayerMove] active=True rot=(0.00, 201.80, 0.00)", o);
+        Assert.Contains("1002 pos=(6.00, 0.00, 9.00) [BoxCollider, OtherUser, OPlayerMove] active=True rot=(0.00, 90.00, 0.00)", o);
     }
 
     [Fact]
@@ -76,10 +81,9 @@ public class VisitorTests
     }
 
     [Fact]
-    public void TheChatRoomOfTheHallAndOfTheStreetGoesToTheNativeSide()
+    public void TheChatRoomOfTheStreetGoesToTheNativeSide()
     {
-        string o = Hall.Run("Canvas OpenChatRoom; Canvas ReturnJiejing; wait 1; Canvas OpenChatRoom", "--user 1|1001|m|Alice|true");
-        Assert.Contains("android: OpenChatRoom({\"chatroomId\":\"room-1001-2\",\"expoId\":\"1001\"})", o);
+        string o = Hall.Run("Canvas ReturnJiejing; wait 1; Canvas OpenChatRoom");
         Assert.Contains("android: OpenChatRoom({\"chatroomId\":\"room-1001-1\",\"expoId\":\"1001\"})", o);
     }
 
@@ -98,12 +102,13 @@ public class VisitorTests
 
     [Theory]
     [InlineData("Android", "android: ", "android: IsSaveData(false)")]
-    [InlineData("IOS", "ios: _", "false +    unity3D")]
+    [InlineData("IOS", "ios: _", "show: no Initialize")]
     [InlineData("Web", "page: ", "page: IsSaveData(true)")]
     public void EveryCallReachesTheBridgeOfThePlatform(string platform, string prefix, string saveAnswer)
     {
         string o = Hall.Run("Initialize showButton; tap A1; Canvas OpenArtInfo; Canvas OpenMall; Canvas ThumbUp; Canvas PicMenuClose x; Canvas OpenUserList; Canvas OpenMessage; "
-            + "Canvas OpenPhotoFrameList; Canvas OpenPictureList; Canvas OpenChatRoom; Canvas Savedata x; wait 0.5; Canvas Editor; Canvas FinishExit; Initialize IsSaveData true", "--platform " + platform);
+            + "Canvas OpenPhotoFrameList; Canvas OpenPictureList; Canvas OpenChatRoom; Canvas Savedata x; wait 0.5; Canvas Editor; Canvas FinishExit; Initialize IsSaveData true; wait 0.5; show Initialize",
+            "--platform " + platform);
         foreach (string call in new[] { "GetUserData()", "OpenArtInfo(A1)", "OpenMall(A1)", "ThumbUp(1)", "OpenUserList(测试)", "OpenMessage(测试)", "OpenPhotoFrameList(测试)",
                      "OpenPictureList(测试)", "OpenChatRoom({\"chatroomId\":\"room-1001-2\",\"expoId\":\"1001\"})", "SaveOk()", "OpenButton(Btn)", "Finish()" })
             Assert.Contains(prefix + call, o);
@@ -114,17 +119,23 @@ public class VisitorTests
     public void TheStreetShowsVisitorsSwitchesWalksAutoWalksAndMovesTheMap()
     {
         using var server = new ExpoServer();
+        // Visitor 3000 comes after 20 others of the expo, so on line 2, and is listed before Bob.
+        for (int i = 2001; i <= 2020; i++) Bob(server, "updateExpoUserPosition?userId=" + i + "&expoId=1001&type=2&position=9,0,-15,0,90,0,m,2,ok,X,end");
+        Bob(server, "updateExpoUserPosition?userId=3000&expoId=1001&type=2&position=9,0,-15,0,90,0,m,2,ok,Far,end");
+        for (int i = 2001; i <= 2020; i++) Bob(server, "updateExpoUserPosition?userId=" + i + "&expoId=999&type=2&position=9,0,-15,0,90,0,m,2,ok,X,end");
         Bob(server, "updateExpoUserPosition?userId=1002&expoId=1001&type=2&position=2,0,-15,0,90,0,m,2,ok,Bob,end");
         Bob(server, "updateExpoUserPosition?userId=1003&expoId=999&type=2&position=3,0,-15,0,90,0,m,2,ok,Eve,end");
-        string o = Hall.Run("Canvas ReturnJiejing; wait 5; show 1002; show 1003; show PeopleOnLine; stick left 0 1; wait 1; stick left 0 0; show FirstPlayer; "
+        string o = Hall.Run("Canvas ReturnJiejing; wait 5; show 1002; show 1003; show 3000; show PeopleOnLine; stick left 0 1; wait 1; stick left 0 0; show FirstPlayer; "
             + "tap TargetPosition; wait 2; stick right 0.5 0; stick right 0 0; show FirstPlayer; wait 1; show FirstPlayer; tap TargetPosition; wait 8; show FirstPlayer; "
             + "pinch 200; show MapCamera; pinch -200; show MapCamera; drag 600 300 700 300; show MapCamera; "
             + "button3 ChangePlayer; stick left 0 1; wait 1; stick left 0 0; show ManPlayer; button3 ChangePlayer; show FirstPlayer", "--server " + server.BaseUrl);
         Assert.Contains("1002 pos=(2.00, 0.00, -15.00) [BoxCollider, OtherUser, OPlayerMove]", o);
         Assert.Contains("show: no 1003", o);
-        Assert.Contains("Text(\"2\")", Hall.Shown(o, "PeopleOnLine"));
+        Assert.Contains("show: no 3000", o);
+        Assert.DoesNotContain("error:", o);
+        Assert.Contains("Text(\"3\")", Hall.Shown(o, "PeopleOnLine"));
         Assert.Contains("FirstPlayer pos=(0.00, 0.00, -16.33)", o);
-        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(o, "FirstPlayer pos=\\(0.00, 0.20, -9.94\\)").Count);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(o, "FirstPlayer pos=\\(0.00, 0.20, -9.84\\)").Count);
         Assert.Contains("FirstPlayer pos=(0.00, 0.44, -1.84)", o);
         Assert.Contains("MapCamera pos=(0.00, 0.44, -8.39)", o);
         Assert.Contains("MapCamera pos=(0.00, 0.44, -15.39)", o);

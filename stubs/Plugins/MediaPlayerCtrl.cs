@@ -4,9 +4,9 @@ using UnityEngine;
 
 public class MediaPlayerCtrl : MonoBehaviour
 {
-    public enum MEDIAPLAYER_STATE { NOT_READY, READY, END, PLAYING, PAUSED, STOPPED, ERROR }
+    public enum MEDIAPLAYER_STATE { NOT_READY, READY, END, PLAYING, STOPPED }
 
-    public enum MEDIA_SCALE { SCALE_X_TO_Y, SCALE_X_TO_Z, SCALE_Y_TO_X, SCALE_Y_TO_Z, SCALE_Z_TO_X, SCALE_Z_TO_Y, SCALE_X_TO_Y_2 }
+    public enum MEDIA_SCALE { SCALE_Y_TO_X }
 
     public string m_strFileName = string.Empty;
     public MEDIA_SCALE m_ScaleValue;

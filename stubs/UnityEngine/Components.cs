@@ -251,8 +251,5 @@ namespace UnityEngine.UI
         public override string ToString() => "Image(" + (sprite == null ? "none" : sprite.name) + ")";
     }
 
-    public class Slider : Behaviour
-    {
-        public float value;
-    }
+    public class Slider : Behaviour { }
 }

@@ -40,8 +40,6 @@ namespace UnityEngine
             return o;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object o)
         {
@@ -106,7 +104,6 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public void SendMessage(string method, object arg = null) => gameObject.SendMessage(method, arg);
 
         /// <summary>A copy for a clone of the object; scripts keep only their public fields, as Unity serializes them.</summary>
         internal virtual Component CloneFor(GameObject target, Func<object, object> map)

@@ -61,14 +61,12 @@ namespace UnityEngine
             else g.SendMessage(method, arg);
         }
 
-        public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
-
         public static void Frame()
         {
-            List<MonoBehaviour> live = Behaviours().ToList();
-            foreach (MonoBehaviour m in live) Awake(m);
-            foreach (MonoBehaviour m in live.Where(m => m.enabled && !m.started)) { m.started = true; Call(m, "Start", null, false); }
+            Start(Behaviours().ToList());
             foreach (MonoBehaviour m in Behaviours().Where(m => m.enabled && m.started).ToList()) Call(m, "FixedUpdate", null, false);
+            Mouse();
+            Start(Behaviours().ToList());
             foreach (MonoBehaviour m in Behaviours().Where(m => m.enabled && m.started).ToList()) Call(m, "Update", null, false);
             foreach (Coroutine c in coroutines.ToList())
             {
@@ -82,13 +80,19 @@ namespace UnityEngine
                 if (inv.owner.destroyed || inv.owner.gameObject.destroyed) { invokes.Remove(inv); continue; }
                 if (inv.next <= time) { inv.next += inv.rate; Call(inv.owner, inv.method, null, false); }
             }
-            Mouse();
             foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
             pendingDestroy.Clear();
             time += Time.deltaTime;
             frameCount++;
             Input.EndFrame();
             if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; Load(level); }
+        }
+
+        /// <summary>Awake and Start, once each, before a behaviour's first FixedUpdate or Update.</summary>
+        static void Start(List<MonoBehaviour> live)
+        {
+            foreach (MonoBehaviour m in live) Awake(m);
+            foreach (MonoBehaviour m in live.Where(m => m.enabled && !m.started)) { m.started = true; Call(m, "Start", null, false); }
         }
 
         static void Mouse()
@@ -274,7 +278,7 @@ namespace UnityEngine
         public static float deltaTime => 1f / 30f;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
 
     public struct Touch
     {
@@ -307,9 +311,9 @@ namespace UnityEngine
         public static int height => 720;
     }
 
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxPlayer, IPhonePlayer, Android, WebGLPlayer }
+    public enum RuntimePlatform { Android, IPhonePlayer, WebGLPlayer }
 
-    public enum SystemLanguage { Chinese, ChineseSimplified, English, Unknown }
+    public enum SystemLanguage { Chinese, English }
 
     public static class Application
     {
@@ -378,7 +382,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
     }
 
     public static class Physics
@@ -408,7 +411,7 @@ namespace UnityEngine
                 if (!miss && tmin > 0f && tmin < best)
                 {
                     best = tmin;
-                    hit = new RaycastHit { collider = c, point = ray.GetPoint(tmin), distance = tmin };
+                    hit = new RaycastHit { collider = c, point = ray.GetPoint(tmin) };
                 }
             }
             return hit.collider != null;
