@@ -14,8 +14,6 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         string server = null;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {

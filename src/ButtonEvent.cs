@@ -218,11 +218,15 @@ public class ButtonEvent : MonoBehaviour {
                 }
 
                 // TemporaryPhotoFrameData appears to hold two entries per frame, so Count / 2 <= 3
-                // means three or fewer frames; e.g. 6 entries give 3 and deleting is disabled. It
-                // is never turned back on here.
+                // means three or fewer frames; e.g. 6 entries give 3 and deleting is disabled, and
+                // more frames turn it back on.
                 if (_dataClass.TemporaryPhotoFrameData.Count / 2 <= 3)
                 {
                     DelPic.interactable = false;
+                }
+                else
+                {
+                    DelPic.interactable = true;
                 }
             }
             else

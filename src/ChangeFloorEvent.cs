@@ -33,8 +33,11 @@ public class ChangeFloorEvent : MonoBehaviour
         Debug.Log(UrlPath.FloorUrl + "/" + name + ".jpg");
         WWW www = new WWW(UrlPath.FloorUrl + "/" + name + ".jpg");
         yield return www;
-        // Add throws if the same name finishes loading twice before it is cached.
-        _dataClass.FloorDic.Add(name, www.texture);
+        // A failed download is neither cached nor shown, so a later call tries again.
+        if (www.error != null) yield break;
+        _dataClass.FloorDic[name] = www.texture;
+        // The tiles record the name of the texture this download brings.
+        this.name = name;
         ChangeFloorTexture(www.texture);
     }
 

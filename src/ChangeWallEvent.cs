@@ -32,9 +32,11 @@ public class ChangeWallEvent : MonoBehaviour
         Debug.Log(UrlPath.WallUrl + "/" + name + ".jpg");
         WWW www = new WWW(UrlPath.WallUrl + "/" + name + ".jpg");
         yield return www;
-        // Add throws if the same name is already cached, so two loads of one uncached name before
-        // the first finishes would fail here.
-        _dataClass.WallDic.Add(name, www.texture);
+        // A failed download is neither cached nor shown, so a later call tries again.
+        if (www.error != null) yield break;
+        _dataClass.WallDic[name] = www.texture;
+        // The walls record the name of the texture this download brings.
+        this.name = name;
         ChangeWallTexture(www.texture);
     }
 

@@ -36,21 +36,21 @@ public class FPlayerMove : MonoBehaviour
 		//当你的摇杆的y轴大于0.1的时候，就代表你按的是摇杆的上半部分
 		//所以把角色朝前进方向，乘以摇杆的大小（摇杆y轴偏移的大小），这样就可以实现，你按的越用力，人走的越快
 		if (leftJoystick.JoystickTouch.y > 0.1f) {
-			// The factor is 100 × deltaTime × y. A full push at 60 fps gives about 1.67 to
-			// SimpleMove, which treats it as a velocity.
-			character.SimpleMove (forward * Time.deltaTime * leftJoystick.JoystickTouch.y * 50f * 2f);
+			// The factor is 100 × the fixed 0.02 s step × y, as in PFMove: SimpleMove takes a speed
+			// per second, so a full push walks 2 units a second whatever the frame rate.
+			character.SimpleMove (forward * Time.fixedDeltaTime * leftJoystick.JoystickTouch.y * 50f * 2f);
 		}
 
 		if (leftJoystick.JoystickTouch.y < -0.1f) {
-			character.SimpleMove (forward * Time.deltaTime * leftJoystick.JoystickTouch.y * 50f * 2f);
+			character.SimpleMove (forward * Time.fixedDeltaTime * leftJoystick.JoystickTouch.y * 50f * 2f);
 		}
 
 		if (leftJoystick.JoystickTouch.x > 0.1f) {
-			character.SimpleMove (right * Time.deltaTime * leftJoystick.JoystickTouch.x * 50f * 2f);
+			character.SimpleMove (right * Time.fixedDeltaTime * leftJoystick.JoystickTouch.x * 50f * 2f);
 		}
 		
 		if (leftJoystick.JoystickTouch.x < -0.1f) {
-			character.SimpleMove (right * Time.deltaTime * leftJoystick.JoystickTouch.x * 50f * 2f);
+			character.SimpleMove (right * Time.fixedDeltaTime * leftJoystick.JoystickTouch.x * 50f * 2f);
 		}
 		//Rotate是以摄像机为轴心点的转动
 		if (myCamera.transform.localRotation.x >= -0.45f) {

@@ -21,20 +21,22 @@ public class FirstPMove : MonoBehaviour
 
 			
 			// A 0.1 dead zone per axis ignores thumb drift. The axis sign sets the direction.
+			// SimpleMove takes a speed per second, so the factor uses the fixed 0.02 s step, not the
+			// frame time: 3 units a second at full push, whatever the frame rate.
 			if (leftJoystick.JoystickTouch.y > 0.1f) {
-				character.SimpleMove (forward * Time.deltaTime * 150f * leftJoystick.JoystickTouch.y);
+				character.SimpleMove (forward * Time.fixedDeltaTime * 150f * leftJoystick.JoystickTouch.y);
 			}
 			
 			if (leftJoystick.JoystickTouch.y < -0.1f) {
-				character.SimpleMove (forward * Time.deltaTime * 150f * leftJoystick.JoystickTouch.y);
+				character.SimpleMove (forward * Time.fixedDeltaTime * 150f * leftJoystick.JoystickTouch.y);
 			}
 			
 			if (leftJoystick.JoystickTouch.x > 0.1f) {
-				character.SimpleMove (right * Time.deltaTime * 150f * leftJoystick.JoystickTouch.x);
+				character.SimpleMove (right * Time.fixedDeltaTime * 150f * leftJoystick.JoystickTouch.x);
 			}
 			
 			if (leftJoystick.JoystickTouch.x < -0.1f) {
-				character.SimpleMove (right * Time.deltaTime * 150f * leftJoystick.JoystickTouch.x);
+				character.SimpleMove (right * Time.fixedDeltaTime * 150f * leftJoystick.JoystickTouch.x);
 			}
 			
 			// localRotation.x is a quaternion component, not degrees. 0.45 is about 53 degrees of

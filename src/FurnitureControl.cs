@@ -66,10 +66,12 @@ public class FurnitureControl : MonoBehaviour {
             }
             start = move;
             m = 0;
+            // Every release ends the press, a tap on the selection itself or on nothing included.
+            mTime = 0;
         }
-		// Every 0.03 s the drag origin is reset, so rotation follows recent movement rather than
-		// total distance.
-		if(Input.GetMouseButton(0)&&t>=0.03f)
+		// The drag origin is reset every frame, so each frame turns by its own travel only, whatever
+		// the frame rate.
+		if(Input.GetMouseButton(0))
         {
             start = Input.mousePosition;
             t = 0;

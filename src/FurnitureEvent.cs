@@ -43,7 +43,7 @@ public class FurnitureEvent : MonoBehaviour
 			// skip the download.
 			_dataClass.AddFurniture(name, www.assetBundle.mainAsset);
 			InstDicWithin(www.assetBundle.mainAsset);
-			Resources.UnloadAsset(www.assetBundle);
+			www.assetBundle.Unload(false);
 		}
 		else
 		{
@@ -53,8 +53,8 @@ public class FurnitureEvent : MonoBehaviour
 	}
 	void InstDicWithin(System.Object gameO)
 	{
-		// Holds a new empty object until FigurePos is found; RandomNum needs a position source.
-		GameObject go = new GameObject();
+		// FigurePos is the position source that RandomNum needs, for a prefab set up before too.
+		GameObject go = GameObject.Find("FigurePos");
 		jiaju = GameObject.Find("TemporaryFurniture");
 		_dataClass.PresentObject = null;
 		GameObject g = gameO as GameObject;
@@ -62,7 +62,6 @@ public class FurnitureEvent : MonoBehaviour
         // prefab.
         if (g.GetComponent<FurnitureControl>() == null)
         {
-            go = GameObject.Find("FigurePos");
             g.transform.position = go.transform.position;
             Debug.Log("__________________");
             g.AddComponent<SelectObject>();
@@ -78,18 +77,18 @@ public class FurnitureEvent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Picks a point within 1 unit of the reference on x and z at height 0, trying again while
-	/// three or more colliders overlap a sphere as wide as the object.
+	/// Picks a point within 1 unit of the reference on x and z at height 0, trying again, up to ten
+	/// times, while three or more colliders overlap a sphere as wide as the object.
 	/// </summary>
-	Vector3 RandomNum(GameObject g, GameObject go)
+	Vector3 RandomNum(GameObject g, GameObject go, int tries = 0)
 	{
 		Vector3 v3 = go.transform.position;
 		g.transform.position = new Vector3(UnityEngine.Random.Range((v3.x - 1.0f), (v3.x + 1.0f)), 0, UnityEngine.Random.Range((v3.z - 1.0f), (v3.z + 1.0f)));
 		Collider[] colliders = Physics.OverlapSphere(g.transform.position, g.GetComponent<Renderer>().bounds.size.x);
-		if (colliders.Length >= 3)
+		if (colliders.Length >= 3 && tries < 10)
 		{
 			// The result of the retry is not used; it moves g, and g's position is read on return.
-			RandomNum(g, go);
+			RandomNum(g, go, tries + 1);
 		}
 		return g.transform.position;
 	}

@@ -44,6 +44,8 @@ public class GetHello : MonoBehaviour {
 		UserData UD = UserData.Initialize();
 		WWW www = new WWW(url);
 		yield return www;
+		// A failed poll is left for the next one.
+		if (www.error != null) yield break;
 		Debug.Log(www.text);
 		others = ToolFile.JsonDeserializeDics(www.text); 
 		o = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(others["object"]));

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class LoadExistingFurniture : MonoBehaviour {
     private DataClass _dataClass;
@@ -48,20 +49,24 @@ public class LoadExistingFurniture : MonoBehaviour {
 
                 yield return www;
                 Debug.Log(www.error);
+                // A piece whose download fails is left out, and the other pieces and the pictures
+                // still load.
+                if (www.error != null) continue;
                 GameObject g = Instantiate(www.assetBundle.mainAsset) as GameObject;
                 g.AddComponent<MouseDownEvent>();
 				g.AddComponent<BoxCollider>();
                 g.transform.parent = GameObject.Find("Furniture").transform;
                 g.name = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["name"].ToString();
-                // Position and rotation are "x,y,z" strings, e.g. "1.5,0,-3". float.Parse uses the
-                // current culture.
+                // Position and rotation are "x,y,z" strings, e.g. "1.5,0,-3", read with the
+                // invariant culture whatever the device's.
                 string[] pos = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["position"].ToString().Split(',');
-                g.transform.position = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
+                g.transform.position = new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture));
                 string[] rot = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["rotation"].ToString().Split(',');
-                g.transform.eulerAngles = new Vector3(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]));
+                g.transform.eulerAngles = new Vector3(float.Parse(rot[0], CultureInfo.InvariantCulture), float.Parse(rot[1], CultureInfo.InvariantCulture), float.Parse(rot[2], CultureInfo.InvariantCulture));
                 _dataClass.AddFurniture(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["name"].ToString(), www.assetBundle.mainAsset);
-                Resources.UnloadAsset(www.assetBundle);
                 Debug.Log(www.assetBundle.mainAsset.name);
+                // The bundle is freed and its main asset, cached above, is kept.
+                www.assetBundle.Unload(false);
             }
             else
             {
@@ -81,15 +86,14 @@ public class LoadExistingFurniture : MonoBehaviour {
     /// </summary>
     public void Furniture(GameObject g,string json)
     {
-        GameObject p = new GameObject();
-        p =  Instantiate(g) as GameObject;
+        GameObject p = Instantiate(g) as GameObject;
         p.AddComponent<MouseDownEvent>();
         p.AddComponent<BoxCollider>();
         p.transform.parent = GameObject.Find("Furniture").transform;
         p.name = ToolFile.JsonDeserializeDics(json)["name"].ToString();
         string[] pos = ToolFile.JsonDeserializeDics(json)["position"].ToString().Split(',');
-        p.transform.position = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
+        p.transform.position = new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture));
         string[] rot = ToolFile.JsonDeserializeDics(json)["rotation"].ToString().Split(',');
-        p.transform.eulerAngles = new Vector3(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]));
+        p.transform.eulerAngles = new Vector3(float.Parse(rot[0], CultureInfo.InvariantCulture), float.Parse(rot[1], CultureInfo.InvariantCulture), float.Parse(rot[2], CultureInfo.InvariantCulture));
     }
 }

@@ -54,10 +54,9 @@ public class LoadPhotoFrame : MonoBehaviour
             else
             {
                 Debug.Log(name);
-                Debug.Log(_dataClass.PhotoFrame[name].ToString());
-                // Only reached when the key is absent, so this dictionary lookup throws before any
-                // download starts.
-                data[1] = _dataClass.PhotoFrame[name].ToString();
+                Debug.Log(_dataClass.PhotoFrame.ContainsKey(name));
+                // The name is the key the download is cached under.
+                data[1] = name;
                 StartCoroutine(loadPhotoFrame(name));
             }
         }    
@@ -70,6 +69,8 @@ public class LoadPhotoFrame : MonoBehaviour
         Debug.Log(UrlPath.PhotoFrameUrl+ "/" + name + "/" + name + ".assetbundle");
         WWW www = new WWW(UrlPath.PhotoFrameUrl + "/" + name + "/" + name + ".assetbundle");
         yield return www;
+        // A failed download leaves the painting without a frame.
+        if (www.error != null) yield break;
         if (data[1] != null)
         {
             // Stores under the frame id when one was given, so later calls with the same id hit
@@ -80,8 +81,10 @@ public class LoadPhotoFrame : MonoBehaviour
         {
             _dataClass.AddPhotoFrame(name, www.assetBundle.mainAsset);
         }
+        www.assetBundle.Unload(false);
         www = new WWW(UrlPath.PhotoFrameUrl + "/" + name + "/" + name + "_Angle.assetbundle");
         yield return www;
+        if (www.error != null) yield break;
         if (data[1] != null)
         {
             // The corner piece is always stored under the frame key plus "_Angle"; LoadData relies
@@ -92,8 +95,8 @@ public class LoadPhotoFrame : MonoBehaviour
         {
             _dataClass.AddPhotoFrame(name + "_Angle", www.assetBundle.mainAsset);
         }
-        // Passes data[1], so with no frame id this looks up a null key rather than the name stored
-        // above.
+        www.assetBundle.Unload(false);
+        // data[1] is the frame id, or the name when none was given.
         LoadData(data[1]);
         ToolFile.GarbageCollection();
     }

@@ -51,7 +51,7 @@ public class ModelLoad : MonoBehaviour
             _dataClass.BuildData.Add(name, www.assetBundle.mainAsset);
             // Layout loading starts only on success; on error nothing else runs.
             initInterface.eventHandler.EventTable["loadJson"](UrlPath.JsonUrl + jsonUrl);
-            Resources.UnloadAsset(www.assetBundle);
+            www.assetBundle.Unload(false);
         }
         else
         {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Polls the last server reply and spawns or moves an avatar for each other visitor listed under
@@ -40,10 +41,11 @@ public class OtherPlayer : MonoBehaviour {
 			Debug.Log(PersonPosition);
 			if(PersonPosition.IndexOf(",")!=-1){
 				Debug.Log("SHOUDAO");
-				// Splitting on commas means a name containing a comma shifts every later field.
-				tPosition = new Vector3(float.Parse(PersonPosition.Split(',')[0].ToString()),float.Parse(PersonPosition.Split(',')[1].ToString()),float.Parse(PersonPosition.Split(',')[2].ToString()));
+				// Splitting on commas means a name containing a comma shifts every later field. The
+				// numbers are read with the invariant culture, whatever the device's.
+				tPosition = new Vector3(float.Parse(PersonPosition.Split(',')[0].ToString(), CultureInfo.InvariantCulture),float.Parse(PersonPosition.Split(',')[1].ToString(), CultureInfo.InvariantCulture),float.Parse(PersonPosition.Split(',')[2].ToString(), CultureInfo.InvariantCulture));
 				// Only the yaw (field 4) is applied; pitch and roll are dropped.
-				tRotation = new Vector3(0,float.Parse(PersonPosition.Split(',')[4].ToString()),0);
+				tRotation = new Vector3(0,float.Parse(PersonPosition.Split(',')[4].ToString(), CultureInfo.InvariantCulture),0);
 				// A new avatar is spawned only if no object already carries this userId as its
 				// name, and the visitor shares both our line and our expo.
 				if(GameObject.Find(ToolFile.JsonSerialize(dic["userId"])) == null&&ToolFile.JsonSerialize(dic["linenumber"]) == PavTest.myLine

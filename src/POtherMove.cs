@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -48,8 +49,9 @@ public class POtherMove : MonoBehaviour {
 
 				// Entries without commas are skipped entirely.
 				if (PersonPosition.IndexOf (",") != -1) {
-					tPosition = new Vector3 (float.Parse (PersonPosition.Split (new char[]{ ',' }) [0].ToString ()), float.Parse (PersonPosition.Split (new char[]{ ',' }) [1].ToString ()), float.Parse (PersonPosition.Split (new char[]{ ',' }) [2].ToString ()));
-					tRotation = new Vector3 (0, float.Parse (PersonPosition.Split (new char[]{ ',' }) [4].ToString ()), 0);
+					// The numbers are read with the invariant culture, whatever the device's.
+					tPosition = new Vector3 (float.Parse (PersonPosition.Split (new char[]{ ',' }) [0].ToString (), CultureInfo.InvariantCulture), float.Parse (PersonPosition.Split (new char[]{ ',' }) [1].ToString (), CultureInfo.InvariantCulture), float.Parse (PersonPosition.Split (new char[]{ ',' }) [2].ToString (), CultureInfo.InvariantCulture));
+					tRotation = new Vector3 (0, float.Parse (PersonPosition.Split (new char[]{ ',' }) [4].ToString (), CultureInfo.InvariantCulture), 0);
 
 					// Remote avatars are looked up by GameObject name, which is the
 					// JSON-serialized userId. Renaming the spawned object breaks the lookup.

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -38,13 +39,14 @@ public class PPlayerInfo : MonoBehaviour {
 		}
 		string myPosition = string.Empty;
 			
-		myPosition += player.transform.position.x;
+		// The numbers are written with the invariant culture, as the other devices read them.
+		myPosition += player.transform.position.x.ToString(CultureInfo.InvariantCulture);
 		// Y is lowered by 0.05 before sending.
-		myPosition += ","+(player.transform.position.y-0.05f);
-		myPosition += ","+player.transform.position.z;
-		myPosition += ","+player.transform.eulerAngles.x;
-		myPosition += ","+player.transform.eulerAngles.y;
-		myPosition += ","+player.transform.eulerAngles.z;
+		myPosition += ","+(player.transform.position.y-0.05f).ToString(CultureInfo.InvariantCulture);
+		myPosition += ","+player.transform.position.z.ToString(CultureInfo.InvariantCulture);
+		myPosition += ","+player.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture);
+		myPosition += ","+player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture);
+		myPosition += ","+player.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture);
 		myPosition += ","+_usrdata.Sex;
 
 		// The outfit index is sent as the "number" preference minus one, so a missing preference
@@ -56,9 +58,9 @@ public class PPlayerInfo : MonoBehaviour {
 		myPosition += ","+_usrdata.UserName;
 
 			myPosition += ",end";
-		// The position string goes unencoded into the query, so names with '&' or spaces change
-		// the URL.
-		StartCoroutine (UploadJson (UrlPath.UpdateUrl+_usrdata.UserId+"&expoId="+_usrdata.ExpoId+"&type=2"+"&position="+myPosition));
+		// The position string is escaped for the query, so names with '&' or spaces arrive as
+		// typed.
+		StartCoroutine (UploadJson (UrlPath.UpdateUrl+_usrdata.UserId+"&expoId="+_usrdata.ExpoId+"&type=2"+"&position="+WWW.EscapeURL(myPosition)));
 
 		Debug.Log (_usrdata.ExpoId);
 

@@ -33,15 +33,21 @@ public class PhotoFrameEvent : MonoBehaviour
     }
     private IEnumerator loadPhotoFrame(string name)
     {
+        // This download keeps its own choice, since a choice made while it runs replaces the field.
+        string[] data = this.data;
         // The frame and its "_Angle" variant are cached under the key and key + "_Angle"; both
         // must be stored before frames are applied.
         WWW www = new WWW(UrlPath.PhotoFrameUrl + "/" + name + "/" + name + ".assetbundle");
         yield return www;
-        _dataClass.PhotoFrame.Add(data[1], www.assetBundle.mainAsset);
+        _dataClass.PhotoFrame[data[1]] = www.assetBundle.mainAsset;
+        www.assetBundle.Unload(false);
 
         www = new WWW(UrlPath.PhotoFrameUrl + "/" + name + "/" + name + "_Angle.assetbundle");
         yield return www;
-        _dataClass.PhotoFrame.Add(data[1] + "_Angle", www.assetBundle.mainAsset);
+        _dataClass.PhotoFrame[data[1] + "_Angle"] = www.assetBundle.mainAsset;
+        www.assetBundle.Unload(false);
+        // ChangeAllPhotoFrame reads the field, so it gets this download's choice back.
+        this.data = data;
         ChangeAllPhotoFrame(data[1]);
     }
 

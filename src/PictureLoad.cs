@@ -57,13 +57,17 @@ public class PictureLoad : MonoBehaviour
                 Debug.Log(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(list[i]))["url"].ToString());
                 WWW www = new WWW(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(list[i]))["url"].ToString());
                 yield return www;
+                // A frame that fails to download is not cached; its pictures and the others still
+                // load.
+                if (www.error != null) continue;
                 _dataClass.PhotoList.Add(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(list[i]))["frameid"].ToString());
                 //把画关联的画框存储到DataClass
                 _dataClass.AddPhotoFrame(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(list[i]))["frameid"].ToString(), www.assetBundle.mainAsset);
+                www.assetBundle.Unload(false);
                 www = new WWW(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(list[i]))["urlAngle"].ToString());
                 yield return www;
                 _dataClass.AddPhotoFrame(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(list[i]))["frameid"].ToString() + "_Angle", www.assetBundle.mainAsset);
-                Resources.UnloadAsset(www.assetBundle);
+                www.assetBundle.Unload(false);
             }
             ToolFile.GarbageCollection();
         }
@@ -133,8 +137,10 @@ public class PictureLoad : MonoBehaviour
                                 videoUrl = url;
                                 url = url.Substring(0, url.IndexOf(".mp4")) + ".jpg";
                             }
-                            // Cached artworks reuse the stored texture and skip the download and
-                            // bookkeeping.
+                            // Cached artworks reuse the stored texture and skip the download; the
+                            // freshly reset list and frame mapping still get their entries.
+                            _dataClass.PicList.Add(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkid"].ToString());
+                            _dataClass.TemporaryPhotoFrameData[ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkid"].ToString()] = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["frameid"].ToString();
                             loadHuaBan(texturePos.GetChild(i), _dataClass.PictureData[ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkid"].ToString()], ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["frameid"].ToString(), ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkid"].ToString(), ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkType"].ToString());
                         }
                     }

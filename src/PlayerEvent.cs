@@ -38,13 +38,14 @@ public class PlayerEvent : MonoBehaviour
     }
     void Update()
     {
-        // When this video is stopped, ended or ready, the music restarts if silent. This runs
-        // every frame for each video and also brings the cover back.
+        // When this video is stopped, ended or ready and is the last one tapped, the music restarts
+        // if silent; a video stopped by another's tap leaves the music to that one. This runs every
+        // frame for each video and also brings the cover back.
         if (this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.STOPPED
             || this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.END
             || this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.READY)
         {
-            if (!GameObject.Find("Audio Source").GetComponent<AudioSource>().isPlaying)
+            if (!GameObject.Find("Audio Source").GetComponent<AudioSource>().isPlaying && DataClass.Initialize().PresentVideoHuaBan == this.gameObject)
             {
                 GameObject.Find("Audio Source").GetComponent<AudioSource>().Play();
                 this.gameObject.GetComponent<SpriteRenderer>().enabled = true;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Sends the local player's pose every three seconds and stores the reply for OtherPlayer to read.
@@ -25,13 +26,14 @@ public class PlayerInfo : MonoBehaviour {
 			player = GameObject.Find("WomanPlayer");
 		}
 		string info = string.Empty;
-		info += player.transform.position.x;
+		// The numbers are written with the invariant culture, as the other devices read them.
+		info += player.transform.position.x.ToString(CultureInfo.InvariantCulture);
 		// Y is lowered by 0.05 before sending.
-		info += "," + (player.transform.position.y-0.05f);
-		info += "," + player.transform.position.z
-			 + "," + player.transform.eulerAngles.x
-			 + "," + player.transform.eulerAngles.y 
-			 + "," + player.transform.eulerAngles.z 
+		info += "," + (player.transform.position.y-0.05f).ToString(CultureInfo.InvariantCulture);
+		info += "," + player.transform.position.z.ToString(CultureInfo.InvariantCulture)
+			 + "," + player.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture)
+			 + "," + player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture) 
+			 + "," + player.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture) 
 			 + "," + UD.Sex;
 		// Sends the stored outfit number minus one, so a stored 1 goes out as 0.
 		info += "," +(PlayerPrefs.GetInt("number")-1);
@@ -40,8 +42,9 @@ public class PlayerInfo : MonoBehaviour {
 
 		info += ",end";
 		Debug.Log(info);
-		// The position string goes into the query unescaped, so the name is sent as typed.
-		StartCoroutine(UploadJson (UrlPath.UpdateUrl + UD.UserId+"&expoId="+UD.ExpoId+"&type=1&position="+info));
+		// The position string is escaped for the query, so a name with spaces, '&' or '+' arrives
+		// as typed.
+		StartCoroutine(UploadJson (UrlPath.UpdateUrl + UD.UserId+"&expoId="+UD.ExpoId+"&type=1&position="+WWW.EscapeURL(info)));
 		Info = info;
 		
 	}

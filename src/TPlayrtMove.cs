@@ -35,9 +35,9 @@ public class TPlayrtMove : MonoBehaviour
 		Vector3 forward = transform.TransformDirection (Vector3.forward);
 		
 		if (leftJoystick.JoystickTouch.y > 0.1f) {
-			// The factor is 100 × deltaTime × y. A full push at 60 fps passes about 1.67 as the
-			// SimpleMove velocity.
-			character.SimpleMove (forward * Time.deltaTime * leftJoystick.JoystickTouch.y * 50f * 2f);
+			// The factor is 100 × the fixed 0.02 s step × y, as in PTMove: SimpleMove takes a speed
+			// per second, so a full push walks 2 units a second whatever the frame rate.
+			character.SimpleMove (forward * Time.fixedDeltaTime * leftJoystick.JoystickTouch.y * 50f * 2f);
 		}
 
 		// Sideways stick turns the body by x degrees per frame, with no dead zone.

@@ -22,7 +22,9 @@ public class ThirdPMove : MonoBehaviour
 
 
 		if (leftJoystick.JoystickTouch.y > 0.1f) {
-			character.SimpleMove (forward * Time.deltaTime * 150f * leftJoystick.JoystickTouch.y);
+			// SimpleMove takes a speed per second, so the factor uses the fixed 0.02 s step, not the
+			// frame time: 3 units a second at full push, whatever the frame rate.
+			character.SimpleMove (forward * Time.fixedDeltaTime * 150f * leftJoystick.JoystickTouch.y);
 		}
 		
 		// Sideways stick turns rather than strafes, by x degrees per frame, with no dead zone.

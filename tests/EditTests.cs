@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -50,6 +51,16 @@ public class EditTests
     }
 
     [Fact]
+    public void AnArtworkShownTwiceKeepsBothSpotsWhenAllFramesChange()
+    {
+        using var server = new ExpoServer();
+        Hall.Call(server, "updateExpoArtworkIds?expoId=1001", "artworkIds=A1,A2,A3,A1,A4");
+        string o = Hall.Run("Initialize showButton; Initialize ChangePhotoFrame F02|12|img; wait 0.5; show Picture; Canvas Editor", "--server " + server.BaseUrl);
+        Assert.DoesNotContain("error:", o);
+        Assert.Contains("children: A1, A2, A3, A1, A4", Hall.Shown(o, "Picture"));
+    }
+
+    [Fact]
     public void WallAndFloorChangeByNameAndComeFromTheCacheTheSecondTime()
     {
         string o = Hall.Run("Initialize loadWall W02; Initialize loadFloor FL01; Initialize loadWall W01; Initialize loadWall W02; show Wall02; show floor02");
@@ -79,6 +90,17 @@ public class EditTests
         Assert.Contains("Main Camera pos=(-1.00, 8.00, 0.00)", o);
         Assert.EndsWith("children: chair", Hall.Shown(o, "Furniture"));
         Assert.Contains("Main Camera pos=(0.00, 1.76, 0.00) [Camera, PMapMove] active=True rot=(0.00, 0.00, 0.00)", o);
+    }
+
+    [Fact]
+    public void PiecesAddedAgainAndAgainFindRoomAndLeaveNothingBehind()
+    {
+        // Hall 798 has no furniture, so the first piece is downloaded and the others come from the cache.
+        string o = Hall.Run(string.Concat(Enumerable.Repeat("Canvas OnFurniture chair; wait 0.5; Canvas NoFurniture x; wait 0.5; ", 12)) + "show TemporaryFurniture; scene",
+            "--user 1|798|m|Alice|true");
+        Assert.DoesNotContain("error:", o);
+        Assert.Equal(12, Count(Hall.Shown(o, "TemporaryFurniture"), "chair(Clone)"));
+        Assert.DoesNotContain("New Game Object", o);
     }
 
     [Fact]
@@ -119,11 +141,14 @@ public class EditTests
     [Fact]
     public void MusicPausesAndPlaysAndAVideoPlaysUntilTappedAgain()
     {
-        string o = Hall.Run("Initialize showButton; Initialize PauseMusic x; show Audio Source; Initialize PlayMusic x; tap A3; show Audio Source; show Cover; wait 1; tap A3; show Audio Source; show Cover");
+        string o = Hall.Run("Initialize showButton; Initialize PauseMusic x; show Audio Source; Initialize PlayMusic x; tap A3; show Audio Source; show Cover; wait 1; tap A3; show Audio Source; show Cover; "
+            + "tap A3; tap A1; Initialize OnChangePicture A7|0|video; wait 0.5; tap A7; wait 1; show Audio Source");
         Assert.Contains("AudioSource(paused back)", Hall.Shown(o, "Audio Source"));
         Assert.Contains("AudioSource(paused back)", Hall.Shown(Hall.After(o, "tap A3"), "Audio Source"));
         Assert.Contains("SpriteRenderer(hidden)", Hall.Shown(o, "Cover"));
         Assert.Contains("AudioSource(playing back)", Hall.Shown(Hall.After(o, "wait 1"), "Audio Source"));
         Assert.Contains("SpriteRenderer(shown)", Hall.Shown(Hall.After(o, "wait 1"), "Cover"));
+        // The video that another's tap stopped leaves the music paused while that one plays.
+        Assert.Contains("AudioSource(paused back)", Hall.Shown(Hall.After(o, "tap A7"), "Audio Source"));
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 public class EnterHallTest
@@ -17,5 +18,20 @@ public class EnterHallTest
                      "MediaPlayerCtrl(NOT_READY", "AudioSource(playing back)" })
             Assert.Contains(part, scene);
         Assert.DoesNotContain("null3", scene);
+    }
+
+    [Fact]
+    public void AMissingPieceOrFrameIsLeftOutAndPositionsReadRightOnADeviceWithDecimalCommas()
+    {
+        using var server = new ExpoServer();
+        // The layout's second piece and A2's frame 13 have no files on the server.
+        string layout = Hall.Call(server, "readExpomodelPosition?infoid=2001").Replace("table", "sofa");
+        Hall.Call(server, "updateExpoModelPosition", "infoid=2001&json=" + Uri.EscapeDataString(layout));
+        Hall.Call(server, "updateExpoFrameIds?expoId=1001", "frameIds=11,13,12,11,12");
+        string o = Hall.Run("show chair; show Picture; show Audio Source", "--server " + server.BaseUrl, "de_DE.UTF-8");
+        Assert.DoesNotContain("error:", o);
+        Assert.Contains("chair pos=(-3.00, 0.50, 3.00)", o);
+        Assert.Contains("children: A1, A2, A3, A4", Hall.Shown(o, "Picture"));
+        Assert.Contains("AudioSource(playing back)", Hall.Shown(o, "Audio Source"));
     }
 }

@@ -71,8 +71,8 @@ public class InHallTests
     public void TheOlderRigMovesTurnsAndSwitches()
     {
         string o = Hall.Run("stick left 0 1; stick right 1 0; wait 0.5; stick left 0 0; stick right 0 0; show OldFirstPlayer; OldRig ChangePlayer; show OldThirdPlayer; tap A1");
-        Assert.Contains("OldFirstPlayer pos=(1.24, 0.80, 3.11) [CharacterController, FirstPMove] active=True rot=(0.00, 63.00, 0.00)", o);
-        Assert.Contains("OldThirdPlayer pos=(1.24, 0.00, 3.11) [CharacterController, Animator(speed=0), ThirdPMove] active=True rot=(0.00, 63.00, 0.00) scale=(1.00, 1.00, 1.00) children: OldCamera", o);
+        Assert.Contains("OldFirstPlayer pos=(0.75, 0.80, 1.87) [CharacterController, FirstPMove] active=True rot=(0.00, 63.00, 0.00)", o);
+        Assert.Contains("OldThirdPlayer pos=(0.75, 0.00, 1.87) [CharacterController, Animator(speed=0), ThirdPMove] active=True rot=(0.00, 63.00, 0.00) scale=(1.00, 1.00, 1.00) children: OldCamera", o);
         Assert.EndsWith("A1", Hall.After(o, "tap A1").Trim());
     }
 }

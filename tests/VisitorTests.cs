@@ -73,8 +73,13 @@ public class VisitorTests
     {
         using var server = new ExpoServer();
         Bob(server, "updateExpoUserPosition?userId=1002&expoId=1001&type=2&position=2,0,-15,0,90,0,m,2,ok,Bob,end");
-        string o = Hall.Run("Canvas ReturnJiejing; wait 6", "--server " + server.BaseUrl,
-            (() => Bob(server, "sendExpoUserAction?senduserId=1002&receiveuserId=1&type=1"), "wait 1.5; show HelloMessageText; button3 ChangePlayer; HelloMen Hello; show FirstPlayer"));
+        string o = Hall.Run("Canvas ReturnJiejing; wait 6", "--server " + server.BaseUrl + " --user \"1|1001|m|Al&ice Lee|true\"",
+            (() =>
+            {
+                // Our name reaches the others as typed.
+                Assert.Contains(",ok,Al\\u0026ice Lee,end", Bob(server, "updateExpoUserPosition?userId=1002&expoId=1001&type=2&position=2,0,-15,0,90,0,m,2,ok,Bob,end"));
+                Bob(server, "sendExpoUserAction?senduserId=1002&receiveuserId=1&type=1");
+            }, "wait 1.5; show HelloMessageText; button3 ChangePlayer; HelloMen Hello; show FirstPlayer"));
         Assert.Contains("Text(\"Bob刚刚向您打招呼\")", Hall.Shown(o, "HelloMessageText"));
         Assert.Contains("FirstPlayer pos=(0.00, 0.00, -20.00) [CharacterController, NavMeshAgent, FPlayerMove] active=True rot=(0.00, 21.80, 0.00)", o);
         Assert.Contains("{\"senduserId\":1,\"type\":2}", Bob(server, "receiveExpoUserAction?receiveuserId=1002"));
@@ -134,13 +139,14 @@ public class VisitorTests
         Assert.Contains("show: no 3000", o);
         Assert.DoesNotContain("error:", o);
         Assert.Contains("Text(\"3\")", Hall.Shown(o, "PeopleOnLine"));
-        Assert.Contains("FirstPlayer pos=(0.00, 0.00, -16.33)", o);
-        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(o, "FirstPlayer pos=\\(0.00, 0.20, -9.84\\)").Count);
-        Assert.Contains("FirstPlayer pos=(0.00, 0.44, -1.84)", o);
-        Assert.Contains("MapCamera pos=(0.00, 0.44, -8.39)", o);
-        Assert.Contains("MapCamera pos=(0.00, 0.44, -15.39)", o);
-        Assert.Contains("MapCamera pos=(-3.33, 0.44, -15.39)", o);
-        Assert.Contains("ManPlayer pos=(0.10, 0.44, 1.83) [CharacterController, Animator(speed=0, move=False), NavMeshAgent, TPlayrtMove] active=True", o);
-        Assert.Contains("FirstPlayer pos=(0.10, 0.44, 1.83) [CharacterController, NavMeshAgent, FPlayerMove] active=True", o);
+        // A full push walks 2 units a second (33 frames here).
+        Assert.Contains("FirstPlayer pos=(0.00, 0.00, -17.80)", o);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(o, "FirstPlayer pos=\\(0.00, 0.18, -11.30\\)").Count);
+        Assert.Contains("FirstPlayer pos=(0.00, 0.45, -1.81)", o);
+        Assert.Contains("MapCamera pos=(0.00, 0.45, -8.36)", o);
+        Assert.Contains("MapCamera pos=(0.00, 0.45, -15.35)", o);
+        Assert.Contains("MapCamera pos=(-3.33, 0.45, -15.35)", o);
+        Assert.Contains("ManPlayer pos=(0.06, 0.45, 0.39) [CharacterController, Animator(speed=0, move=False), NavMeshAgent, TPlayrtMove] active=True", o);
+        Assert.Contains("FirstPlayer pos=(0.06, 0.45, 0.39) [CharacterController, NavMeshAgent, FPlayerMove] active=True", o);
     }
 }

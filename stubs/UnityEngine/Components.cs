@@ -154,6 +154,8 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public Object mainAsset;
+        /// <summary>Nothing to free: the loaded assets stay as they are.</summary>
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public class WWWForm
@@ -185,6 +187,7 @@ namespace UnityEngine
         }
 
         public string text => Encoding.UTF8.GetString(bytes);
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
         string FileName => System.IO.Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath);
 
         /// <summary>Size from the PNG or JPEG header; other bytes give an 8x8 texture.</summary>

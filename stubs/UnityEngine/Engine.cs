@@ -276,6 +276,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 30f;
+        public static float fixedDeltaTime => 0.02f;
     }
 
     public enum TouchPhase { Began, Moved }
@@ -374,7 +375,11 @@ namespace UnityEngine
         }
 
         public static Object Load(string path, Type type) => Load(path);
-        public static void UnloadAsset(Object asset) { }
+        /// <summary>Frees nothing; an AssetBundle is refused with an error, as Unity refuses it.</summary>
+        public static void UnloadAsset(Object asset)
+        {
+            if (asset is AssetBundle) Console.WriteLine("error: UnloadAsset may only be used on individual assets, not on an AssetBundle");
+        }
         public static void UnloadUnusedAssets() { }
     }
 
