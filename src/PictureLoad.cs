@@ -103,7 +103,7 @@ public class PictureLoad : MonoBehaviour
                         if (!_dataClass.PictureData.ContainsKey(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkid"].ToString()))
                         {
 
-                            // Add throws if the same artwork id appears twice in one list.
+                            // An id seen before in this list takes the cached branch below, so each id is added once.
                             _dataClass.PicAuthorization.Add(ToolFile.JsonDeserializeDics(json)["artworkid"].ToString(), ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(json)["artworkdesc"]))["authorization"].ToString());
 
                             //为数组添加对应的数据
