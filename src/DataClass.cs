@@ -80,7 +80,7 @@ public partial class DataClass {
     /// <summary>
     /// Raw JSON of the hall layout; LoadExistingFurniture reads its "furniturePosition" field.
     /// </summary>
-    public string TextureBateData;
+    public string TextureBaseData;
 
     /// <summary>
     /// Prefix for the platform-specific keys in BasisData, e.g. Terrace + "url".

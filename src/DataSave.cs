@@ -54,7 +54,7 @@ public class DataSave : MonoBehaviour
             {
                 form = new WWWForm();
                 form.AddField("artworkIds", string.Join(",", artworkIds.ToArray()));
-                www = new WWW(UrlPath.UpateArtworkUrl + expoId, form);
+                www = new WWW(UrlPath.UpdateArtworkUrl + expoId, form);
                 yield return www;
             }
         }

@@ -26,7 +26,7 @@ public class FurnitureEvent : MonoBehaviour
 		else
 		{
 			Debug.Log(2);
-			InstDicWithin(_dataClass.Furniture[name]);
+			InstantiateFurniture(_dataClass.Furniture[name]);
 		}
 	}
 
@@ -42,7 +42,7 @@ public class FurnitureEvent : MonoBehaviour
 			// The main asset is cached before the bundle is unloaded, so later calls for this name
 			// skip the download.
 			_dataClass.AddFurniture(name, www.assetBundle.mainAsset);
-			InstDicWithin(www.assetBundle.mainAsset);
+			InstantiateFurniture(www.assetBundle.mainAsset);
 			www.assetBundle.Unload(false);
 		}
 		else
@@ -51,9 +51,9 @@ public class FurnitureEvent : MonoBehaviour
 		}
 		ToolFile.GarbageCollection();
 	}
-	void InstDicWithin(System.Object gameO)
+	void InstantiateFurniture(System.Object gameO)
 	{
-		// FigurePos is the position source that RandomNum needs, for a prefab set up before too.
+		// FigurePos is the position source that RandomPosition needs, for a prefab set up before too.
 		GameObject go = GameObject.Find("FigurePos");
 		jiaju = GameObject.Find("TemporaryFurniture");
 		_dataClass.PresentObject = null;
@@ -69,7 +69,7 @@ public class FurnitureEvent : MonoBehaviour
             g.AddComponent<BoxCollider>();
             g.AddComponent<MouseDownEvent>();
         }
-		g.transform.position = RandomNum(g, go);
+		g.transform.position = RandomPosition(g, go);
 		// The scene gets a clone, and the clone becomes the object that rotation acts on.
 		_dataClass.PresentObject = Instantiate(g) as GameObject;
 		_dataClass.PresentObject.transform.parent = jiaju.transform;
@@ -80,7 +80,7 @@ public class FurnitureEvent : MonoBehaviour
 	/// Picks a point within 1 unit of the reference on x and z at height 0, trying again, up to ten
 	/// times, while three or more colliders overlap a sphere as wide as the object.
 	/// </summary>
-	Vector3 RandomNum(GameObject g, GameObject go, int tries = 0)
+	Vector3 RandomPosition(GameObject g, GameObject go, int tries = 0)
 	{
 		Vector3 v3 = go.transform.position;
 		g.transform.position = new Vector3(UnityEngine.Random.Range((v3.x - 1.0f), (v3.x + 1.0f)), 0, UnityEngine.Random.Range((v3.z - 1.0f), (v3.z + 1.0f)));
@@ -88,7 +88,7 @@ public class FurnitureEvent : MonoBehaviour
 		if (colliders.Length >= 3 && tries < 10)
 		{
 			// The result of the retry is not used; it moves g, and g's position is read on return.
-			RandomNum(g, go, tries + 1);
+			RandomPosition(g, go, tries + 1);
 		}
 		return g.transform.position;
 	}

@@ -37,10 +37,10 @@ public class GetHello : MonoBehaviour {
 	}
 	void GetH(){
 		UserData UD = UserData.Initialize();
-		StartCoroutine(G(UrlPath.GetHello+UD.UserId));
+		StartCoroutine(receiveHello(UrlPath.GetHello+UD.UserId));
 	}
 	
-	IEnumerator G(string url){
+	IEnumerator receiveHello(string url){
 		UserData UD = UserData.Initialize();
 		WWW www = new WWW(url);
 		yield return www;

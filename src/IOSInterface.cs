@@ -9,7 +9,7 @@ public class IOSInterface : AbstractClass {
 
 	//OC调用用户列表
 	[DllImport ("__Internal")]  
-	private static extern void _OpenUserList(string textureName);  
+	private static extern void _OpenUserList(string show);  
 	
 	//OC调用聊天室
 	[DllImport ("__Internal")]  

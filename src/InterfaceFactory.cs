@@ -3,7 +3,7 @@ using UnityEngine;
 public class InterfaceFactory : MonoBehaviour
 {
 
-	private static AbstractClass abstraceClass = null;
+	private static AbstractClass abstractClass = null;
 
 	/// <summary>
 	/// An unrecognised name keeps the previous instance. Before any match this returns null.
@@ -11,19 +11,19 @@ public class InterfaceFactory : MonoBehaviour
 	public static AbstractClass InterfaceInstance (string factory)
 	{
 		if (factory.Equals ("Android")) {
-			abstraceClass = new AndroidInterface ();
+			abstractClass = new AndroidInterface ();
 		}
 
 		if (factory.Equals ("IOS")) {
-			abstraceClass = new IOSInterface ();
+			abstractClass = new IOSInterface ();
 		}
 
 		if (factory.Equals ("Web")) {
 			Debug.Log (factory);
-			abstraceClass = new WebInterface ();
+			abstractClass = new WebInterface ();
 		}
 
-		return abstraceClass;
+		return abstractClass;
 	}
 
 }

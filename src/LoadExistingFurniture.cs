@@ -18,12 +18,12 @@ public class LoadExistingFurniture : MonoBehaviour {
         initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
         Debug.Log("fdsfsdfsdfsdfsdfsdfsdfsdfsdfsdfsdfsdfsdfsdf");
         _dataClass = DataClass.Initialize();
-        Debug.Log(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBateData)["furniturePosition"]));
+        Debug.Log(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBaseData)["furniturePosition"]));
         // The serialized field equals "\"\"" when the hall has no furniture, and loading is
         // skipped.
-        if (!ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBateData)["furniturePosition"]).Equals("\"\""))
+        if (!ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBaseData)["furniturePosition"]).Equals("\"\""))
         {
-            listData = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBateData)["furniturePosition"]));
+            listData = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBaseData)["furniturePosition"]));
             StartCoroutine(loadFurniture(url));
         }
         else

@@ -33,8 +33,8 @@ public class LoadJsonData : MonoBehaviour {
         {
             Debug.Log(www.text);
             InitInterface initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
-            // TextureBateData must be stored before the event, because later steps read it.
-            _dataClass.TextureBateData = www.text;
+            // TextureBaseData must be stored before the event, because later steps read it.
+            _dataClass.TextureBaseData = www.text;
             initInterface.eventHandler.EventTable["loadModelTexture"](UrlPath.TextureUrl);
         }
         else

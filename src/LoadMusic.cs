@@ -14,7 +14,7 @@ public class LoadMusic : MonoBehaviour {
         _dataClass = DataClass.Initialize();
         if (_dataClass.AudioData.ContainsKey(url))
         {
-            readData(_dataClass.AudioData[url]);
+            PlayClip(_dataClass.AudioData[url]);
         }
         else
         {
@@ -51,7 +51,7 @@ public class LoadMusic : MonoBehaviour {
         GameObject.Find("OnLine").GetComponent<PPlayerInfo>().MyStart();
     }
 
-    private void readData(AudioClip audioData)
+    private void PlayClip(AudioClip audioData)
     {
         audio.clip = audioData;
         audio.playOnAwake = true;

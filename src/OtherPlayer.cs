@@ -80,7 +80,7 @@ public class OtherPlayer : MonoBehaviour {
 					if(PersonPosition.Split(',').Length>=10){
 						Debug.Log(PersonPosition);
 						if(PersonPosition.Split(',')[9].ToString().Contains("\\u")){
-							person.GetComponent<OtherUser>().name = ToolFile.UniconToString(PersonPosition.Split(',')[9].ToString());
+							person.GetComponent<OtherUser>().name = ToolFile.UnicodeToString(PersonPosition.Split(',')[9].ToString());
 						}
 						else{
 							person.GetComponent<OtherUser>().name = PersonPosition.Split(',')[9].ToString();

@@ -21,7 +21,7 @@ public class PMapMove : MonoBehaviour {
 	private DataClass _dataClass;
 
 	//模型屏幕坐标
-	private Vector3 modolPosition;
+	private Vector3 modelPosition;
 
 	// Use this for initialization
 	void Start () {
@@ -35,7 +35,7 @@ public class PMapMove : MonoBehaviour {
 		if (!_dataClass.isEditorFurniture && _dataClass.Model != null) {
 			if(!_dataClass.isFurniture){
 			// Screen position of the model. It is used to stop panning past the screen edges.
-			modolPosition = Camera.main.WorldToScreenPoint (_dataClass.Model.transform.position);
+			modelPosition = Camera.main.WorldToScreenPoint (_dataClass.Model.transform.position);
 
 			//手指点击屏幕
 
@@ -63,18 +63,18 @@ public class PMapMove : MonoBehaviour {
 				m = 0;
 			}
 
-			if (modolPosition.x < Screen.width && move.x > start.x) {
+			if (modelPosition.x < Screen.width && move.x > start.x) {
 				// The drag delta in pixels is scaled by deltaTime*0.5. A 100 px drag at 60 fps
 				// moves about 0.83 units per frame, against the drag direction.
 				transform.Translate (-Vector3.right * Time.deltaTime * (move.x - start.x) *0.5f);
 			}
-			if (modolPosition.x > 0 && move.x < start.x) {
+			if (modelPosition.x > 0 && move.x < start.x) {
 				transform.Translate (-Vector3.right * Time.deltaTime * (move.x - start.x)*0.5f);
 			}
-			if (modolPosition.y < Screen.height && move.y > start.y) {
+			if (modelPosition.y < Screen.height && move.y > start.y) {
 				transform.Translate (-Vector3.up * Time.deltaTime * (move.y - start.y)*0.5f);
 			}
-			if (modolPosition.y > 0 && move.y < start.y) {
+			if (modelPosition.y > 0 && move.y < start.y) {
 				transform.Translate (-Vector3.up * Time.deltaTime * (move.y - start.y)*0.5f);
 			}
 

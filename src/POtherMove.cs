@@ -93,7 +93,7 @@ public class POtherMove : MonoBehaviour {
 
 						if (PersonPosition.Split (new char[]{ ',' }).Length >= 10) {
 						if (PersonPosition.Split (new char[]{ ',' }) [9].ToString ().Contains ("\\u")) {
-							other.GetComponent<OtherUser> ().name = ToolFile.UniconToString (PersonPosition.Split (new char[]{ ',' }) [9].ToString ());
+							other.GetComponent<OtherUser> ().name = ToolFile.UnicodeToString (PersonPosition.Split (new char[]{ ',' }) [9].ToString ());
 						} else {
 							other.GetComponent<OtherUser> ().name = PersonPosition.Split (new char[]{ ',' }) [9].ToString ();
 						}

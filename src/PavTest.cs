@@ -9,7 +9,7 @@ public class PavTest : MonoBehaviour {
 
 	Dictionary<string,object> others=new Dictionary<string, object>();
 
-	Dictionary<string,object> ha=new Dictionary<string, object>();
+	Dictionary<string,object> userPosition=new Dictionary<string, object>();
 
 	/// <summary>
 	/// Fetches this user's hall position and keeps the "linenumber" field in the static myLine.
@@ -17,9 +17,9 @@ public class PavTest : MonoBehaviour {
 	public void Ha(){
 		UserData usrdata = UserData.Initialize ();
 
-		StartCoroutine (Six (UrlPath.LoinUrl+usrdata.UserId+"&expoId="+usrdata.ExpoId+"&type=2"));
+		StartCoroutine (LoginPosition (UrlPath.LoginUrl+usrdata.UserId+"&expoId="+usrdata.ExpoId+"&type=2"));
 	}
-	IEnumerator Six(string url){
+	IEnumerator LoginPosition(string url){
 
 		WWW www=new WWW(url);
 		yield return www;
@@ -29,10 +29,10 @@ public class PavTest : MonoBehaviour {
 
 
 		// Throws if the response lacks "userposition" or "linenumber".
-		ha = ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (others ["userposition"]));
+		userPosition = ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (others ["userposition"]));
 
 
-		myLine = ToolFile.JsonSerialize (ha ["linenumber"]);
+		myLine = ToolFile.JsonSerialize (userPosition ["linenumber"]);
 
 	}
 

@@ -70,11 +70,11 @@ public class PhotoFrameEvent : MonoBehaviour
             loadHuaban(GameObject.Find("TemporaryPicture").transform, name);
         }
     }
-    private void loadHuaban(Transform truantgParent, string name)
+    private void loadHuaban(Transform temporaryParent, string name)
     {
         GameObject picture = GameObject.Find("Picture");
         GameObject g ;
-        GameObject temporaryPictrueFather = GameObject.Find("TemporaryPicture");
+        GameObject temporaryPictureFather = GameObject.Find("TemporaryPicture");
         // Moves every child of Picture to TemporaryPicture; index 0 is always taken because
         // reparenting removes it from Picture.
         if (picture.transform.childCount > 0)
@@ -84,7 +84,7 @@ public class PhotoFrameEvent : MonoBehaviour
             {
                 if (picture.transform.childCount > 0)
                 {
-                    picture.transform.GetChild(dexStatus).transform.parent = temporaryPictrueFather.transform;
+                    picture.transform.GetChild(dexStatus).transform.parent = temporaryPictureFather.transform;
                 }
                 else
                 {
@@ -92,20 +92,20 @@ public class PhotoFrameEvent : MonoBehaviour
                 }
             }
         }
-        if (temporaryPictrueFather.transform.childCount > 0)
+        if (temporaryPictureFather.transform.childCount > 0)
         {
             
             // Each child carries its own artwork id (its name) and type (a video painting has a
             // player); the lists' indexes stop matching the children once a spot is empty or a
             // picture was replaced.
-            for (int i = 0; i < temporaryPictrueFather.transform.childCount; i++)
+            for (int i = 0; i < temporaryPictureFather.transform.childCount; i++)
             {
-                string artworkid = temporaryPictrueFather.transform.GetChild(i).name;
-                string type = temporaryPictrueFather.transform.GetChild(i).GetChild(0).GetComponent<MediaPlayerCtrl>() != null ? "video" : "img";
+                string artworkid = temporaryPictureFather.transform.GetChild(i).name;
+                string type = temporaryPictureFather.transform.GetChild(i).GetChild(0).GetComponent<MediaPlayerCtrl>() != null ? "video" : "img";
                 Debug.Log(i < _dataClass.PicList.Count && artworkid.IndexOf("null") < 0);
                 if (i < _dataClass.PicList.Count && artworkid.IndexOf("null") < 0)
                 {
-                    loadHuaBan(temporaryPictrueFather.transform.GetChild(i), _dataClass.PictureData[artworkid], name, artworkid, type);
+                    loadHuaBan(temporaryPictureFather.transform.GetChild(i), _dataClass.PictureData[artworkid], name, artworkid, type);
                     _dataClass.TemporaryPhotoFrameData[artworkid] = data[1];
                     
                 }
@@ -118,13 +118,13 @@ public class PhotoFrameEvent : MonoBehaviour
             }
         }
         //删除临时父物体下的所有子物体
-        if (temporaryPictrueFather.transform.childCount > 0)
+        if (temporaryPictureFather.transform.childCount > 0)
         {
             // Destroys in reverse so indexes stay valid; Destroy is deferred to the end of the
             // frame.
-            for (int i = temporaryPictrueFather.transform.childCount - 1; i >= 0; i--)
+            for (int i = temporaryPictureFather.transform.childCount - 1; i >= 0; i--)
             {
-                Destroy(temporaryPictrueFather.transform.GetChild(i).gameObject);
+                Destroy(temporaryPictureFather.transform.GetChild(i).gameObject);
             }
         }
 

@@ -47,10 +47,10 @@ public class PictureEvent : MonoBehaviour
 
 
     //替换画作
-    public void OnChangePicture(string newArtorkId)
+    public void OnChangePicture(string newArtworkId)
     {
         // Input format is artworkId|authorization|type.
-        data = newArtorkId.Split('|');
+        data = newArtworkId.Split('|');
         if (_dataClass == null)
         {
             _dataClass = DataClass.Initialize();
@@ -60,7 +60,7 @@ public class PictureEvent : MonoBehaviour
         // positions instead of downloading again.
         if (_dataClass.PicList.Contains(data[0]))
         {
-            GameObject oldArtorkGame = GameObject.Find(data[0]);
+            GameObject oldArtworkGame = GameObject.Find(data[0]);
             // The index is taken before PicList is changed, because the next writes move the
             // names.
             int exchangeDex = _dataClass.PicList.IndexOf(_dataClass.PresentHuaBan.name);
@@ -74,15 +74,15 @@ public class PictureEvent : MonoBehaviour
             {
                 Debug.Log(data[0]);
                 Debug.Log(_dataClass.PictureData[_dataClass.PresentHuaBan.name]);
-                Debug.Log(oldArtorkGame.transform);
+                Debug.Log(oldArtworkGame.transform);
                 Vector3 v3PresentHuaBanPos = _dataClass.PresentHuaBan.transform.position;
                 Vector3 v3PresentHuaBanAngle = _dataClass.PresentHuaBan.transform.eulerAngles;
                 // The original position and angle are saved first, because the swap would
                 // overwrite them.
-                _dataClass.PresentHuaBan.transform.position = oldArtorkGame.transform.position;
-                _dataClass.PresentHuaBan.transform.eulerAngles = oldArtorkGame.transform.eulerAngles;
-                oldArtorkGame.transform.position = v3PresentHuaBanPos;
-                oldArtorkGame.transform.eulerAngles = v3PresentHuaBanAngle;
+                _dataClass.PresentHuaBan.transform.position = oldArtworkGame.transform.position;
+                _dataClass.PresentHuaBan.transform.eulerAngles = oldArtworkGame.transform.eulerAngles;
+                oldArtworkGame.transform.position = v3PresentHuaBanPos;
+                oldArtworkGame.transform.eulerAngles = v3PresentHuaBanAngle;
             }
             else
             {
@@ -92,21 +92,21 @@ public class PictureEvent : MonoBehaviour
         }
         else
         {
-            StartCoroutine(loadArtork(_dataClass.PresentHuaBan.name, newArtorkId));
+            StartCoroutine(loadArtwork(_dataClass.PresentHuaBan.name, newArtworkId));
         }
     }
 
     private void ShowNullHuaBan(GameObject g)
     {
-        GameObject nullHuaBanFaher = GameObject.Find("NullHuaBan");
-        if (nullHuaBanFaher.transform.childCount > 0)
+        GameObject nullHuaBanFather = GameObject.Find("NullHuaBan");
+        if (nullHuaBanFather.transform.childCount > 0)
         {
-            for (int i = 0; i < nullHuaBanFaher.transform.childCount; i++)
+            for (int i = 0; i < nullHuaBanFather.transform.childCount; i++)
             {
                 // Placeholders are matched to the artwork by exact world position.
-                if (nullHuaBanFaher.transform.GetChild(i).transform.position == g.transform.position)
+                if (nullHuaBanFather.transform.GetChild(i).transform.position == g.transform.position)
                 {
-                    GameObject child = nullHuaBanFaher.transform.GetChild(i).gameObject;
+                    GameObject child = nullHuaBanFather.transform.GetChild(i).gameObject;
                     // The placeholder name is expected to hold its PicList index from character 4
                     // on.
                     _dataClass.PicList[int.Parse(child.name.Substring(4).ToString())] = child.name;
@@ -116,9 +116,9 @@ public class PictureEvent : MonoBehaviour
         }
     }
 
-    private IEnumerator loadArtork(string oldArtorkId, string newArtorkId)
+    private IEnumerator loadArtwork(string oldArtworkId, string newArtworkId)
     {
-        data = newArtorkId.Split('|');
+        data = newArtworkId.Split('|');
         Debug.Log(ToolFile.JsonSerialize(_dataClass.PicList));
         Debug.Log(UrlPath.PictureUrl + data[0]);
         WWW www = new WWW(UrlPath.PictureUrl + data[0]);
@@ -140,7 +140,7 @@ public class PictureEvent : MonoBehaviour
         // The new id copies the frame of the replaced artwork, so the frame stays the same.
         _dataClass.TemporaryPhotoFrameData[data[0]] = _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name];
         _dataClass.PhotoFrame[data[0]] = _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name];
-        loadHuaBan(_dataClass.PresentHuaBan.transform, _dataClass.PictureData[data[0]],_dataClass.TemporaryPhotoFrameData[oldArtorkId].ToString(), data[0],data[2] );
+        loadHuaBan(_dataClass.PresentHuaBan.transform, _dataClass.PictureData[data[0]],_dataClass.TemporaryPhotoFrameData[oldArtworkId].ToString(), data[0],data[2] );
         InitInterface init = GameObject.Find("Initialize").GetComponent<InitInterface>();
         Resources.UnloadAsset(www.assetBundle);
     }
@@ -150,13 +150,13 @@ public class PictureEvent : MonoBehaviour
      */
     public void AddPicture(string artworkId)
     {   
-        StartCoroutine(loadArtork(artworkId));
+        StartCoroutine(loadArtwork(artworkId));
     }
 
     /// <summary>
     /// Here the input is artworkId|type, so the type is data[1], not data[2].
     /// </summary>
-    private IEnumerator loadArtork(string artworkId)
+    private IEnumerator loadArtwork(string artworkId)
     {
         if (_dataClass == null)
         {
@@ -295,20 +295,20 @@ public class PictureEvent : MonoBehaviour
                 // artworkid, so it survives unless the two names match.
                 if (picture.transform.GetChild(i).name == child.name)
                 {
-                    GameObject nullFaher = picture.transform.GetChild(i).gameObject;
-                    Destroy(nullFaher);
+                    GameObject nullFather = picture.transform.GetChild(i).gameObject;
+                    Destroy(nullFather);
                 }
             }
         }
-        GameObject nullHuaBanFaher = GameObject.Find("NullHuaBan");
-        if (nullHuaBanFaher.transform.childCount > 0)
+        GameObject nullHuaBanFather = GameObject.Find("NullHuaBan");
+        if (nullHuaBanFather.transform.childCount > 0)
         {
-            for (int i = 0; i < nullHuaBanFaher.transform.childCount; i++)
+            for (int i = 0; i < nullHuaBanFather.transform.childCount; i++)
             {
-                if (nullHuaBanFaher.transform.GetChild(i).name == child.name)
+                if (nullHuaBanFather.transform.GetChild(i).name == child.name)
                 {
-                    GameObject nullFaher = nullHuaBanFaher.transform.GetChild(i).gameObject;
-                    Destroy(nullFaher);
+                    GameObject nullFather = nullHuaBanFather.transform.GetChild(i).gameObject;
+                    Destroy(nullFather);
                 }
             }
         }

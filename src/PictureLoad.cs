@@ -154,7 +154,7 @@ public class PictureLoad : MonoBehaviour
 
             }
         }
-        Debug.Log(ToolFile.JsonDeserializeString(_dataClass.TemporaryPhotoFrameData));
+        Debug.Log(ToolFile.JsonSerializeDics(_dataClass.TemporaryPhotoFrameData));
         InitInterface initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
         initInterface.eventHandler.EventTable["loadMusic"](UrlPath.MusicUrl);
     }

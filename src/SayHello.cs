@@ -6,7 +6,7 @@ public class SayHello : MonoBehaviour {
     /// While true, further taps are ignored. It clears after the timer runs out or the target walks
     /// more than 10 units away.
     /// </summary>
-    public static bool isTure;
+    public static bool isGreeting;
 
     public static long iD;
 
@@ -16,7 +16,7 @@ public class SayHello : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        isTure = false;
+        isGreeting = false;
 	}
 	
 	// Update is called once per frame
@@ -26,12 +26,12 @@ public class SayHello : MonoBehaviour {
 
         if(t <= 0)
         {
-            isTure = false;
+            isGreeting = false;
 
         }
         // A tap is accepted only while the UIHello prompt is counting (myTime < 10) and no
         // greeting is pending.
-        if(UIHello.myTime < 10 && Input.GetMouseButtonUp(0)&&!isTure)
+        if(UIHello.myTime < 10 && Input.GetMouseButtonUp(0)&&!isGreeting)
         {
             RaycastHit hit;
 
@@ -39,7 +39,7 @@ public class SayHello : MonoBehaviour {
 
             if(Physics.Raycast(ray,out hit) && hit.collider.tag == "OtherPlayer")
             {
-                isTure = true;
+                isGreeting = true;
                 // Resets the lockout to 6 seconds. Before the first tap it starts at 4.
                 t = 6.0f;
 
@@ -55,7 +55,7 @@ public class SayHello : MonoBehaviour {
 		// frame.
 		if( tar != null && Vector3.Distance(tar.transform.position , GameObject.FindGameObjectWithTag("Player").transform.position) > 10){
         
-			isTure = false;
+			isGreeting = false;
 
 		}
 	}

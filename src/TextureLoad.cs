@@ -30,7 +30,7 @@ public class TextureLoad : MonoBehaviour
         _dataClass = DataClass.Initialize();
         InitInterface initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
         // Every model child except FigurePos needs an entry here, or the lookup throws.
-        jsonData = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBateData)["expoPosition"]));
+        jsonData = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBaseData)["expoPosition"]));
         StartCoroutine(setTexture(url));
     }
 

@@ -10,14 +10,14 @@ public class ThirdPlayerInfo : MonoBehaviour
 	public void GetGender(){
 		if(gender == 1){
 			gender = 0;
-			Six(0);
+			ShowGenderNotice(0);
 		}else if(gender == 0){
 			gender = 1;
-			Six(1);
+			ShowGenderNotice(1);
 		}
 	}
 
-	void Six(int x){
+	void ShowGenderNotice(int x){
 		// Child 1 must be the notice object, with a Text on its child 0.
 		if(transform.GetChild(1).gameObject.activeSelf){
 			transform.GetChild(1).gameObject.SetActive(false);

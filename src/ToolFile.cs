@@ -33,7 +33,7 @@ public class ToolFile
     /// <summary>
     /// 字典序列化成json格式
     /// </summary>
-    public static string JsonDeserializeString(Dictionary<string,object> dic)
+    public static string JsonSerializeDics(Dictionary<string,object> dic)
     {
         return Json.Serialize(dic);
     }
@@ -51,7 +51,7 @@ public class ToolFile
     /// <summary>
     /// 转换格式unicodeTostring
     /// </summary>
-    public static string UniconToString(string str)
+    public static string UnicodeToString(string str)
     {
         string outStr = string.Empty;
         if (!string.IsNullOrEmpty(str))

@@ -19,7 +19,7 @@ public class UIHello : MonoBehaviour {
 
         if (myTime < 10)
         {
-            if (!SayHello.isTure)
+            if (!SayHello.isGreeting)
             {
                 helloext.SetActive(true);
             }else

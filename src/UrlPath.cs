@@ -36,7 +36,7 @@ public class UrlPath{
     /// <summary>
     /// 更新艺术品
     /// </summary>
-    public static string UpateArtworkUrl = "http://logic.exhibit-host.example/d/expomodel/updateExpoArtworkIds?expoId=";
+    public static string UpdateArtworkUrl = "http://logic.exhibit-host.example/d/expomodel/updateExpoArtworkIds?expoId=";
     /// <summary>
     /// 展览图片
     /// </summary>
@@ -52,7 +52,7 @@ public class UrlPath{
     /// <summary>
     /// 登录坐标
     /// </summary>
-    public static string LoinUrl = "http://logic.exhibit-host.example/d/expomodel/loginExpoUserPosition?userId=";
+    public static string LoginUrl = "http://logic.exhibit-host.example/d/expomodel/loginExpoUserPosition?userId=";
     /// <summary>
     /// 更新坐标
     /// </summary>

@@ -6,8 +6,8 @@ public class RulesTest
     [Fact]
     public void UnicodeEscapesBecomeText()
     {
-        Assert.Equal(string.Empty, ToolFile.UniconToString(string.Empty));
-        Assert.DoesNotContain("张", ToolFile.UniconToString("\\u5f20\\uzz"));
+        Assert.Equal(string.Empty, ToolFile.UnicodeToString(string.Empty));
+        Assert.DoesNotContain("张", ToolFile.UnicodeToString("\\u5f20\\uzz"));
     }
 
     [Fact]
