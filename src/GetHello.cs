@@ -60,7 +60,7 @@ public class GetHello : MonoBehaviour {
 						last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().name+"just greeted you!";
 						myText.GetComponent<DesMassage>().t = 0;
 						men = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"]));
-						myText.gameObject.SetActive(true);
+						myText.SetActive(true);
 					}
 					// Type 2 opens the reply panel, stops the countdown with t = -1, and sets
 					// isOK.
@@ -84,7 +84,7 @@ public class GetHello : MonoBehaviour {
 				// Same handling for the Chinese interface.
 				if(last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().name+"刚刚向您打招呼"){
 					if(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["type"])=="1"){
-						myText.gameObject.SetActive(true);
+						myText.SetActive(true);
 						string OtherName = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().name;
 						otherID = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count-1]))["senduserId"])).GetComponent<OtherUser>().userID;
 						myText.transform.GetChild(1).transform.GetChild(0).gameObject.GetComponent<Text>().text = OtherName

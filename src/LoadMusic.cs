@@ -42,7 +42,7 @@ public class LoadMusic : MonoBehaviour {
             audio.clip = www.audioClip;
             _dataClass.AudioData.Add(url, www.audioClip);
             audio.playOnAwake = true;
-            audio.loop = true; ;
+            audio.loop = true;
             audio.Play();
         }
         // These run even when the download fails, so the online start-up continues without music.
@@ -55,7 +55,7 @@ public class LoadMusic : MonoBehaviour {
     {
         audio.clip = audioData;
         audio.playOnAwake = true;
-        audio.loop = true; ;
+        audio.loop = true;
         audio.Play();
     }
 

@@ -20,19 +20,19 @@ public class ModelLoad : MonoBehaviour
         _dataClass = DataClass.Initialize();
         initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
         // Input is "modelUrl|jsonPath"; without a '|', IndexOf gives -1 and Substring throws.
-        string str = data.Substring(0, data.IndexOf('|'));
-        string temStr = data.Substring(data.IndexOf('|') + 1);
+        string modelUrl = data.Substring(0, data.IndexOf('|'));
+        string jsonUrl = data.Substring(data.IndexOf('|') + 1);
         //判断场馆中的建筑物数组中是否含有该model
-        string[] temArray = str.Split('/');
+        string[] urlParts = modelUrl.Split('/');
         // Cache key is the file name before any ',' in the last path segment.
-        string buildName = temArray[temArray.Length - 1].ToString().Split(',')[0];
+        string buildName = urlParts[urlParts.Length - 1].Split(',')[0];
         if (_dataClass.BuildData.ContainsKey(buildName))
         {
-            readModel(_dataClass.BuildData[buildName] as GameObject, temStr);
+            readModel(_dataClass.BuildData[buildName] as GameObject, jsonUrl);
         }
         else
         {
-            StartCoroutine(OnInstanceModel(str, temStr, buildName));
+            StartCoroutine(OnInstanceModel(modelUrl, jsonUrl, buildName));
         }
     }
 

@@ -37,9 +37,7 @@ public class POtherMove : MonoBehaviour {
 
 
 
-				Dictionary<string,object> a = new Dictionary<string, object> ();
-
-				a = ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (o [i]));
+				Dictionary<string,object> a = ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (o [i]));
 
 				PersonPosition = a ["position"].ToString ();
 
@@ -50,8 +48,8 @@ public class POtherMove : MonoBehaviour {
 				// Entries without commas are skipped entirely.
 				if (PersonPosition.IndexOf (",") != -1) {
 					// The numbers are read with the invariant culture, whatever the device's.
-					tPosition = new Vector3 (float.Parse (PersonPosition.Split (new char[]{ ',' }) [0].ToString (), CultureInfo.InvariantCulture), float.Parse (PersonPosition.Split (new char[]{ ',' }) [1].ToString (), CultureInfo.InvariantCulture), float.Parse (PersonPosition.Split (new char[]{ ',' }) [2].ToString (), CultureInfo.InvariantCulture));
-					tRotation = new Vector3 (0, float.Parse (PersonPosition.Split (new char[]{ ',' }) [4].ToString (), CultureInfo.InvariantCulture), 0);
+					tPosition = new Vector3 (float.Parse (PersonPosition.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (PersonPosition.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (PersonPosition.Split (',') [2], CultureInfo.InvariantCulture));
+					tRotation = new Vector3 (0, float.Parse (PersonPosition.Split (',') [4], CultureInfo.InvariantCulture), 0);
 
 					// Remote avatars are looked up by GameObject name, which is the
 					// JSON-serialized userId. Renaming the spawned object breaks the lookup.
@@ -61,23 +59,23 @@ public class POtherMove : MonoBehaviour {
 				
 						GameObject other;
 
-						if (PersonPosition.Split (new char[]{ ',' }) [6].ToString () == "m" || PersonPosition.Split (new char[]{ ',' }) [6].ToString () == string.Empty) {
+						if (PersonPosition.Split (',') [6] == "m" || PersonPosition.Split (',') [6] == string.Empty) {
 
-						Debug.Log (PersonPosition.Split (new char[]{ ',' }) [7].ToString ());
+						Debug.Log (PersonPosition.Split (',') [7]);
 						other =
 							Instantiate (Resources.Load ("PMan"), tPosition, transform.rotation) as GameObject;
 						// When field 7 reads as "ok\"", the outfit is not applied.
-						if (PersonPosition.Split (new char[]{ ',' }) [7].ToString () != "ok\"") {
+						if (PersonPosition.Split (',') [7] != "ok\"") {
 
-							other.transform.GetChild (1).GetComponent<OManClose> ().ChangeClose (int.Parse (PersonPosition.Split (new char[]{ ',' }) [7].ToString ()));
+							other.transform.GetChild (1).GetComponent<OManClose> ().ChangeClose (int.Parse (PersonPosition.Split (',') [7]));
 
 						}
 					} else {
 						other =
 							Instantiate (Resources.Load ("PWoman"), tPosition, transform.rotation) as GameObject;
-						if (PersonPosition.Split (new char[]{ ',' }) [7].ToString () != "ok\"") {
+						if (PersonPosition.Split (',') [7] != "ok\"") {
 
-							other.transform.GetChild (1).GetComponent<OWomanClose> ().ChangeClose (int.Parse (PersonPosition.Split (new char[]{ ',' }) [7].ToString ()));
+							other.transform.GetChild (1).GetComponent<OWomanClose> ().ChangeClose (int.Parse (PersonPosition.Split (',') [7]));
 
 						}
 
@@ -91,11 +89,11 @@ public class POtherMove : MonoBehaviour {
 
 
 
-						if (PersonPosition.Split (new char[]{ ',' }).Length >= 10) {
-						if (PersonPosition.Split (new char[]{ ',' }) [9].ToString ().Contains ("\\u")) {
-							other.GetComponent<OtherUser> ().name = ToolFile.UnicodeToString (PersonPosition.Split (new char[]{ ',' }) [9].ToString ());
+						if (PersonPosition.Split (',').Length >= 10) {
+						if (PersonPosition.Split (',') [9].Contains ("\\u")) {
+							other.GetComponent<OtherUser> ().name = ToolFile.UnicodeToString (PersonPosition.Split (',') [9]);
 						} else {
-							other.GetComponent<OtherUser> ().name = PersonPosition.Split (new char[]{ ',' }) [9].ToString ();
+							other.GetComponent<OtherUser> ().name = PersonPosition.Split (',') [9];
 						}
 
 					}

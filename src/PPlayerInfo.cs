@@ -28,7 +28,6 @@ public class PPlayerInfo : MonoBehaviour {
 
         UserData _usrdata = UserData.Initialize();
 
-        _usrdata = UserData.Initialize ();
 		// Whichever rig is active is reported. If none is found, the last one found is used again.
 		if (GameObject.Find ("FirstPlayer") != null) {
 			player = GameObject.Find ("FirstPlayer");
@@ -71,7 +70,6 @@ public class PPlayerInfo : MonoBehaviour {
 
 		WWW www=new WWW(url);
 		yield return www;
-		string dicString=www.text;
 		other=www.text;
 		// Each response triggers POtherMove.Ha on the "OnLine" object directly.
 		GameObject.Find("OnLine").GetComponent<POtherMove>().Ha();

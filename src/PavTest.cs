@@ -23,8 +23,7 @@ public class PavTest : MonoBehaviour {
 
 		WWW www=new WWW(url);
 		yield return www;
-		string dicString=www.text;
-		others=ToolFile.JsonDeserializeDics(dicString);
+		others=ToolFile.JsonDeserializeDics(www.text);
 
 
 

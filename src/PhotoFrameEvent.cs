@@ -73,7 +73,6 @@ public class PhotoFrameEvent : MonoBehaviour
     private void loadHuaban(Transform temporaryParent, string name)
     {
         GameObject picture = GameObject.Find("Picture");
-        GameObject g ;
         GameObject temporaryPictureFather = GameObject.Find("TemporaryPicture");
         // Moves every child of Picture to TemporaryPicture; index 0 is always taken because
         // reparenting removes it from Picture.
@@ -134,7 +133,6 @@ public class PhotoFrameEvent : MonoBehaviour
 
     private void loadHuaBan(Transform child, Texture texture, string frameId, string artworkid,string type)
     {
-        GameObject picture = GameObject.Find("Picture");
         //判断生成的是视频画还是图片画
         if (type.Equals("video"))
         {

@@ -109,7 +109,7 @@ public class PictureEvent : MonoBehaviour
                     GameObject child = nullHuaBanFather.transform.GetChild(i).gameObject;
                     // The placeholder name is expected to hold its PicList index from character 4
                     // on.
-                    _dataClass.PicList[int.Parse(child.name.Substring(4).ToString())] = child.name;
+                    _dataClass.PicList[int.Parse(child.name.Substring(4))] = child.name;
                     child.SetActive(true);
                 }
             }
@@ -141,7 +141,6 @@ public class PictureEvent : MonoBehaviour
         _dataClass.TemporaryPhotoFrameData[data[0]] = _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name];
         _dataClass.PhotoFrame[data[0]] = _dataClass.TemporaryPhotoFrameData[_dataClass.PresentHuaBan.name];
         loadHuaBan(_dataClass.PresentHuaBan.transform, _dataClass.PictureData[data[0]],_dataClass.TemporaryPhotoFrameData[oldArtworkId].ToString(), data[0],data[2] );
-        InitInterface init = GameObject.Find("Initialize").GetComponent<InitInterface>();
         Resources.UnloadAsset(www.assetBundle);
     }
 
@@ -248,7 +247,6 @@ public class PictureEvent : MonoBehaviour
        
         Debug.Log(artworkid + "        artworkidartworkidartworkidartworkid");
         GameObject picture = GameObject.Find("Picture");
-        bool TFFather = false;
 
         //判断生成的是视频画还是图片画
         if (type.Equals("video"))

@@ -92,8 +92,8 @@ public class PictureLoad : MonoBehaviour
                 if (i < picListData.Count && ToolFile.JsonSerialize(picListData[i]).IndexOf("null") == -1)
                 {
 
-                    Debug.Log(ToolFile.JsonSerialize(picListData[i]).ToString());
-                    string json = ToolFile.JsonSerialize(picListData[i]).ToString();
+                    Debug.Log(ToolFile.JsonSerialize(picListData[i]));
+                    string json = ToolFile.JsonSerialize(picListData[i]);
                     Debug.Log(ToolFile.JsonDeserializeDics(json)["artworkid"].ToString());
                     Debug.Log(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["urlArtwork"].ToString());
                     url = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["urlArtwork"].ToString();
@@ -124,7 +124,6 @@ public class PictureLoad : MonoBehaviour
                             _dataClass.PictureData.Add(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkid"].ToString(), www.texture);
 
                             //传递数据
-                            string urlArtwork = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["urlArtwork"].ToString();
                             loadHuaBan(texturePos.GetChild(i), www.texture, ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["frameid"].ToString(), ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkid"].ToString(), ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(picListData[i]))["artworkType"].ToString());
 
                             ToolFile.GarbageCollection();
@@ -184,17 +183,17 @@ public class PictureLoad : MonoBehaviour
         {
             // Longer side fixed at 1.3; e.g. a 2000x1000 texture gives 1000*(1300/2000)/1000 =
             // 0.65.
-            picScale = new Vector3(1, 1.3f, (texture.height) * (1300f / texture.width) / 1000f);
+            picScale = new Vector3(1, 1.3f, texture.height * (1300f / texture.width) / 1000f);
         }
         else
         {
-            picScale = new Vector3(1, (texture.width) * (1300f / texture.height) / 1000f, 1.3f);
+            picScale = new Vector3(1, texture.width * (1300f / texture.height) / 1000f, 1.3f);
         }
         paintingObj.transform.GetChild(0).transform.localScale = picScale;
         // Set before the frame event fires, since the framer reads Father when it runs.
         LoadPhotoFrame.Father = paintingObj.transform.GetChild(0).gameObject;
         InitInterface initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
-        initInterface.eventHandler.EventTable["photoFrameData"]((frameId));
+        initInterface.eventHandler.EventTable["photoFrameData"](frameId);
         // Rotated 90 degrees about Y from the spot to face out from the wall.
         paintingObj.transform.eulerAngles = new Vector3(child.transform.eulerAngles.x, child.transform.eulerAngles.y - 90, child.transform.eulerAngles.z);
         paintingObj.transform.position = child.transform.position;

@@ -55,7 +55,6 @@ public class RayClass : MonoBehaviour
 				transform.Translate(-v2.x*Time.deltaTime, -v2.y *Time.deltaTime, 0);
 			}
 		}
-		transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 
 	}
 
@@ -63,6 +62,6 @@ public class RayClass : MonoBehaviour
 	{
 		float l1 = Vector2.Distance(lastV1, lastV2);
 		float l2 = Vector2.Distance(curV1, curV2);
-		return l1 < l2 ? true : false;
+		return l1 < l2;
 	}
 }

@@ -11,8 +11,7 @@ public class ToolFile
     /// </summary>
     public static string JsonSerialize(object o)
     {
-        var str = Json.Serialize(o);
-        return str;
+        return Json.Serialize(o);
     }
     /// <summary>
     /// 反序列化字典
