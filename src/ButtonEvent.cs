@@ -101,7 +101,7 @@ public class ButtonEvent : MonoBehaviour {
                 // reference is dropped, so the object stays in the hall as a plain item.
                 _dataClass.PresentObject.GetComponent<FurnitureControl>().DestroyScript();
                 _dataClass.PresentObject.GetComponent<SelectObject>().DestroyScript();
-                iTween.ColorTo(_dataClass.PresentObject, new Color(1, 1, 1, 1), 0.2f);
+                iTween.ColorTo(_dataClass.PresentObject, Color.white, 0.2f);
                 _dataClass.PresentObject = null;
             }
             _dataClass.isFurniture = !_dataClass.isFurniture;

@@ -78,7 +78,7 @@ public class FPlayerMove : MonoBehaviour
 		// During auto-walk the camera is levelled and the agent heads for the target at speed 3.
 		// Within 2 units the walk ends.
 		if (TargetPosition.isFinding) {
-				myCamera.transform.localEulerAngles = new Vector3 (0f, 0f, 0f);
+				myCamera.transform.localEulerAngles = Vector3.zero;
 				GetComponent<NavMeshAgent> ().enabled = true;
 				GetComponent<NavMeshAgent> ().SetDestination (TargetPosition.target);
 				GetComponent<NavMeshAgent> ().speed = 3f;

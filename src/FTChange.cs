@@ -18,7 +18,7 @@ public class FTChange : MonoBehaviour
 				manPlayer.transform.position = firstPlayer.transform.position;
 				// Only yaw carries over, so the avatar stays upright. Its first child is levelled.
 				manPlayer.transform.eulerAngles = new Vector3 (0f, firstPlayer.transform.eulerAngles.y, 0f);
-				manPlayer.transform.GetChild (0).localEulerAngles = new Vector3 (0f, 0f, 0f);
+				manPlayer.transform.GetChild (0).localEulerAngles = Vector3.zero;
 
 				firstPlayer.SetActive (false);
 				manPlayer.SetActive (true);
@@ -27,7 +27,7 @@ public class FTChange : MonoBehaviour
 			}else{
 				womanPlayer.transform.position = firstPlayer.transform.position;
 				womanPlayer.transform.eulerAngles = new Vector3 (0f, firstPlayer.transform.eulerAngles.y, 0f);
-				womanPlayer.transform.GetChild (0).localEulerAngles = new Vector3 (0f, 0f, 0f);
+				womanPlayer.transform.GetChild (0).localEulerAngles = Vector3.zero;
 				
 				firstPlayer.SetActive (false);
 				womanPlayer.SetActive (true);
@@ -37,7 +37,7 @@ public class FTChange : MonoBehaviour
 			firstPlayer.transform.position = manPlayer.transform.position;
 			firstPlayer.transform.eulerAngles = manPlayer.transform.eulerAngles;
 			// The first-person player's first child is reset to level on return.
-			firstPlayer.transform.GetChild (0).localEulerAngles = new Vector3 (0f, 0f, 0f);
+			firstPlayer.transform.GetChild (0).localEulerAngles = Vector3.zero;
 			
 			firstPlayer.SetActive (true);
 			manPlayer.SetActive (false);
@@ -45,7 +45,7 @@ public class FTChange : MonoBehaviour
 		} else if (womanPlayer.activeSelf) {
 			firstPlayer.transform.position = womanPlayer.transform.position;
 			firstPlayer.transform.eulerAngles = womanPlayer.transform.eulerAngles;
-			firstPlayer.transform.GetChild (0).localEulerAngles = new Vector3 (0f, 0f, 0f);
+			firstPlayer.transform.GetChild (0).localEulerAngles = Vector3.zero;
 			
 			firstPlayer.SetActive (true);
 			womanPlayer.SetActive (false);

@@ -53,7 +53,7 @@ public class FurnitureControl : MonoBehaviour {
                         Debug.Log("afasfasfasgasgsdasfasfasgsafsgsfs");
                         _dataClass.PresentObject.GetComponent<SelectObject>().DestroyScript();
                         _dataClass.PresentObject.GetComponent<FurnitureControl>().DestroyScript();
-                        iTween.ColorTo(_dataClass.PresentObject, new Color(1, 1, 1, 1), 0.2f);
+                        iTween.ColorTo(_dataClass.PresentObject, Color.white, 0.2f);
                         _dataClass.PresentObject = null;
                         _dataClass.isEditorFurniture = false;
                         mTime = 0;

@@ -21,7 +21,7 @@ public class MouseDownEvent : MonoBehaviour {
 				Debug.Log(_dataClass.PresentObject.name);
 				_dataClass.PresentObject.GetComponent<FurnitureControl>().DestroyScript();
 				_dataClass.PresentObject.GetComponent<SelectObject>().DestroyScript();
-				iTween.ColorTo(_dataClass.PresentObject, new Color(1, 1, 1, 1), 0.2f);
+				iTween.ColorTo(_dataClass.PresentObject, Color.white, 0.2f);
 			}
 			_dataClass.PresentObject = gameObject;
 			_dataClass.PresentObject.AddComponent<FurnitureControl>();

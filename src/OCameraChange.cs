@@ -31,7 +31,7 @@ public class OCameraChange : MonoBehaviour
 			// The camera is reparented before the old avatar is deactivated, so it is not switched
 			// off with its parent.
 			camera.transform.parent = thirdPlayer.transform;
-			camera.transform.localEulerAngles = new Vector3 (0f, 0f, 0f);
+			camera.transform.localEulerAngles = Vector3.zero;
 			// In third person the camera sits 1.5 units up and 3 units behind.
 			camera.transform.localPosition = new Vector3 (0f, 1.5f, -3f);
 
@@ -44,8 +44,8 @@ public class OCameraChange : MonoBehaviour
 			firstPlayer.transform.eulerAngles = thirdPlayer.transform.eulerAngles;
 			
 			camera.transform.parent = firstPlayer.transform;
-			camera.transform.localEulerAngles = new Vector3 (0f, 0f, 0f);
-			camera.transform.localPosition = new Vector3 (0f, 0f, 0f);
+			camera.transform.localEulerAngles = Vector3.zero;
+			camera.transform.localPosition = Vector3.zero;
 
 			rightJoy.SetActive (true);
 			firstPlayer.SetActive (true);	

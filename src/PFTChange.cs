@@ -62,7 +62,7 @@ public class PFTChange : MonoBehaviour {
 
             // The child, presumably the pitch pivot, is levelled when returning, so the camera
             // does not come back tilted.
-            firstPlayer.transform.GetChild(0).localEulerAngles = new Vector3(0, 0, 0);
+            firstPlayer.transform.GetChild(0).localEulerAngles = Vector3.zero;
             firstPlayer.SetActive(true);
             manPlayer.SetActive(false);
             rightJoystick.enable = true;
@@ -75,7 +75,7 @@ public class PFTChange : MonoBehaviour {
             firstPlayer.transform.position = womanPlayer.transform.position;
             firstPlayer.transform.eulerAngles = womanPlayer.transform.eulerAngles;
 
-            firstPlayer.transform.GetChild(0).localEulerAngles = new Vector3(0, 0, 0);
+            firstPlayer.transform.GetChild(0).localEulerAngles = Vector3.zero;
             firstPlayer.SetActive(true);
             womanPlayer.SetActive(false);
             rightJoystick.enable = true;

@@ -238,7 +238,7 @@ public class PictureEvent : MonoBehaviour
         InitInterface init = GameObject.Find("Initialize").GetComponent<InitInterface>();
         // The first entry of PhotoList sets the frame, passed as "name|key".
         init.eventHandler.EventTable["photoFrameData"]((_dataClass.PhotoFrame[_dataClass.PhotoList[0]] as GameObject).name + "|" + _dataClass.PhotoList[0]);
-        g.transform.localScale = new Vector3(1f,1f,1f);
+        g.transform.localScale = Vector3.one;
         g.transform.eulerAngles = new Vector3(child.transform.eulerAngles.x, child.transform.eulerAngles.y-90, child.transform.eulerAngles.z);
     }
 
