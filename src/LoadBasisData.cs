@@ -7,11 +7,11 @@ using System.Collections.Generic;
 /// </summary>
 public class LoadBasisData : MonoBehaviour
 {
+    private DataClass _dataClass;
+    
     /// <summary>
     /// The first loading step; on success it sets every asset URL, then raises "loadModel".
     /// </summary>
-    private DataClass _dataClass;
-    
     public void BasisDataLoad(string expoId)
     {
         _dataClass = DataClass.Initialize();

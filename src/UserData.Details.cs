@@ -25,14 +25,14 @@ public partial class UserData
 	/// <summary>
 	/// All three fields are overwritten, so null arguments clear earlier values.
 	/// </summary>
-	public void getUserData(string userId,string sex,string book){
+	public void setUserData(string userId,string sex,string book){
 		this.userId = userId;
 		this.sex = sex;
 		this.book = book;
 
 	}
 
-	public void getDetailData(string artworkid,string istourist,string istry,string tourisExpo,
+	public void setDetailData(string artworkid,string istourist,string istry,string tourisExpo,
 	                          string expoName,string expoBackImg,string musicName,
 	                          string navMenuColor,string artRoomName,string steleRoomName,
 	                          string treeModelName){
